@@ -667,5 +667,36 @@ public partial class menu : MonoBehaviour {
 
 	float timeoutsec = 10f;
 
+	//通信・セーブ
+	bool loading_dataflag = false;
+	bool player_data_copy = false;
+	string user_AddData_set = string.Empty;
+	int user_branch = 0;
+	int player_data_count = 0;
+	int player_data_count_max = 0;
+	bool connection_down = false;
+	int loading_limitCount = 0;
+	bool stagedata_link = false;
+	bool loading_flag = false;
+	public GameObject loading_back;
+	public GameObject loading_text;
+	int backup_menuswitch = 0;
+	int ScenePrefab = 0;
+	int savetime_and_network = 0;
+	bool load_flag = false;
+	int connection_after = 0;
+	string alertText = string.Empty;
+	int scene_call = 0;
+	bool chack_loadfalg = false;
+	int update_delayStart = 0;
+	int update_delayTIme = 0;
+	int save_end = 0;
+	int releaceCheck = 0;
+	int releace_endnum = 0;
+	string player_id = string.Empty;
+	savedata_sencer savedata_sencer = new savedata_sencer ();
+	string[] SaveCurrent = new string[10];
+	bool[] Saveshanai = new bool[10];
+
 
 }

@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
+
+
+/// <summary>
+/// Sits in the title_logo scene. Once download_set has finished (start.dl_flag false) it opens the
+/// downloaded bundles from persistentDataPath, then goes to the menu through setup_manager.
+/// </summary>
+public class date_get : MonoBehaviour {
+
+	public static AssetBundle assetBundleChara;
+	//キャラIDごと (chara_NNN)
+	public static AssetBundle[] assetBundleCharaS = new AssetBundle[500];
+	public static AssetBundle assetBundleEnemy;
+	public static AssetBundle assetBundleMenuBacks;
+	public static AssetBundle assetBundleMenuButton;
+	public static AssetBundle assetBundleMenuChara;
+	public static AssetBundle assetBundleMenuMain;
+	public static AssetBundle assetBundleNums;
+	public static AssetBundle assetBundleSIcon;
+	public static AssetBundle assetBundleTarget;
+
+	private bool load_end = false;
+
+	void Update () {
+		if (start.dl_flag || load_end) {
+			return;
+		}
+		load_end = true;
+
+		string path = Application.persistentDataPath + "/";
+		assetBundleChara = AssetBundle.LoadFromFile (path + "charas");
+		assetBundleEnemy = AssetBundle.LoadFromFile (path + "enemys");
+		assetBundleTarget = AssetBundle.LoadFromFile (path + "g_target");
+		assetBundleMenuMain = AssetBundle.LoadFromFile (path + "main_menus");
+		assetBundleMenuBacks = AssetBundle.LoadFromFile (path + "menu_backs");
+		assetBundleMenuButton = AssetBundle.LoadFromFile (path + "menu_button");
+		assetBundleMenuChara = AssetBundle.LoadFromFile (path + "menu_chara");
+		// Nums and SIcon have no download of their own: the digit sprites (n_0, stage_n_0, n_inf) go with the main menu art, which already holds the chara_no_ digits, so Nums is the main_menus bundle itself (a bundle opens once); the skill icons (skill_icon_NN_N) are the "sp" items, so SIcon is sp_items.
+		assetBundleNums = assetBundleMenuMain;
+		assetBundleSIcon = AssetBundle.LoadFromFile (path + "sp_items");
+
+		//キャラ画像 setdata_cgc のIDごと
+		Dictionary<string, object> d = JsonSerializer.Load ("setdata_cgc");
+		if (d != null) {
+			int cnt = int.Parse (d ["counts"] as string);
+			for (int i = 1; i < cnt + 1; i++) {
+				string[] ad_d = (d ["sets" + i] as string).Split ('&');
+				int id = int.Parse (ad_d [0]);
+				string num = string.Empty;
+				if (id >= 100) {
+					num = string.Empty + id;
+				} else if (id >= 10) {
+					num = "0" + id;
+				} else if (id > 0) {
+					num = "00" + id;
+				}
+				assetBundleCharaS [id] = AssetBundle.LoadFromFile (path + "chara_" + num);
+			}
+		}
+
+		start.selectdata = 1;
+		SceneManager.LoadSceneAsync ("setup_manager");
+	}
+}
