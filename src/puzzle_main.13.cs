@@ -666,8 +666,8 @@ public partial class puzzle_main : MonoBehaviour {
 				if(uptest != 55){
 					// New falling only starts on a frame in which no panel finished its script.
 					if(!listFlag){
-						panel_movement();
 						move_end = false;
+						panel_movement();
 						obj_select = 0;
 					}
 				}else{
@@ -859,6 +859,281 @@ public partial class puzzle_main : MonoBehaviour {
 					}
 				}
 			}
+		}
+	}
+
+
+	/// <summary>
+	/// パネル落下・補充の移動計画
+	/// </summary>
+	void panel_movement(){
+		// The whole fall is planned in one call. The board arrays take the panels' end cells at
+		// once, and every panel that moves has its steps appended to movese_section, movese_amount
+		// and movese_moveline for MovementSet to play. move_end stays true only when nothing was
+		// planned, and paneltST_flag asks MovementSet for the cascade check once all have landed.
+		move_end = true;
+		bool key_f = true;
+		int loop_count = 0;
+		while(key_f){
+			key_f = false;
+
+			//既存パネルの落下
+			// A route lists its cells from its far end (index 0) back to its start, so lower
+			// panels move first. Passes repeat while anything moved, because a diagonal slide can
+			// free a cell on a route already scanned.
+			bool pass_f = true;
+			int pass_count = 0;
+			while(pass_f && pass_count < MAX_X * MAX_Y){
+				pass_f = false;
+				for(int movei = 1; movei < max_movepostion; movei++){
+					string[] strArray = movepos_root[movei].Split(new char[]{"@"[0]});
+					for(int counts = 0; counts < strArray.Length; counts++){
+						if(strArray[counts] != string.Empty){
+							string[] strArray2 = strArray[counts].Split(new char[]{","[0]});
+							int xx = int.Parse(strArray2[0]);
+							int yy = int.Parse(strArray2[1]);
+							int panel_num = panelToDrawable[xx,yy];
+							// Holes and obstacles (obstacle_block 1) stay where they are.
+							if(panel_num > 0 && obstacle_block[xx,yy] != 1){
+								checks_section = string.Empty;
+								checks_amount = string.Empty;
+								checks_moveline = string.Empty;
+								if(panel_movement_way(xx,yy,panel_num) > 0){
+									pass_f = true;
+								}
+							}
+						}
+					}
+				}
+				pass_count++;
+			}
+
+			//新規パネルの補充
+			// panel_search counts the free cells of each route and reserves one deleted panel per
+			// cell in outpanel_box, with a random colour. Each reserved panel is put on the route's
+			// entry cell while that cell is free: the n-th panel entering there in this movement
+			// first waits n-1 cells ("44" steps from panel_movefist_check), slides in ("54") and
+			// then falls like the others.
+			panel_search();
+			for(int movei = 1; movei < max_movepostion; movei++){
+				for(int counts = 0; counts < paneltowr[movei]; counts++){
+					int panel_num = outpanel_box[movei,counts];
+					if(panel_num > 0){
+						string[] add_panel_datas = add_panel_set[movei-1].Split(new char[]{","[0]});
+						int ax = int.Parse(add_panel_datas[2]);
+						int ay = MAIN_MOVE_MAX_Y - int.Parse(add_panel_datas[1]);
+						if(panelToDrawable[ax,ay] == 0 && obstacle_block[ax,ay] != 1){
+							// A placed panel leaves the reservation, so the next panel_search does
+							// not hand it back to back_delpanel.
+							outpanel_box[movei,counts] = 0;
+							panelToDrawable[ax,ay] = panel_num;
+							panelToColor[ax,ay] = new_panelToColor[panel_num];
+							_instance[panel_num].transform.localPosition = new Vector3(setPanelPos[ax],setPanelPos[ay],0f);
+
+							checks_section = string.Empty;
+							checks_amount = string.Empty;
+							checks_moveline = string.Empty;
+							back_newpanel_setup[ax,ay]++;
+							panel_movefist_check(ax,ay,(int)back_newpanel_setup[ax,ay]);
+							// panel_movefist_check writes no moveline, so each of its steps gets
+							// the entry cell.
+							string[] ss = checks_section.Split(new char[]{","[0]});
+							for(int n = 0; n < ss.Length; n++){
+								if(ss[n] != string.Empty){
+									checks_moveline += ax + ":" + ay + ",";
+								}
+							}
+							panel_movement_way(ax,ay,panel_num);
+							key_f = true;
+						}
+					}
+				}
+			}
+
+			loop_count++;
+			if(loop_count > MAX_Y){
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// パネル1枚を止まるまで動かし、挙動を登録する
+	/// </summary>
+	int panel_movement_way(int x,int y,int panel_num){
+		// Each move adds one step to checks_section, checks_amount and checks_moveline (moveline =
+		// the cell reached), and the board arrays follow the panel. The steps gathered are then
+		// appended to the panel's movese_* lists. Returns the number of moves.
+		int move_count = 0;
+		int start_x = x;
+		int start_y = y;
+		bool key_f = true;
+		while(key_f && move_count < MAX_X * MAX_Y){
+			key_f = false;
+			obstacle_setcheck = false;
+			box_xNum = x;
+			box_yNum = y;
+
+			if(move_panel_link[x,y] != string.Empty && 0 <= move_panel_link[x,y].IndexOf(',')){
+				//ワープ
+				// panel_warp_check writes "74" (moveline = goal), "6d" (amount "gx.gy") and "5d".
+				// MovementSet has no 6x step, and it teleports the panel when a "74" is followed by a
+				// "54" whose moveline is the goal, placing the sink effect from the 74's own
+				// moveline. The steps are therefore kept as "74" at this cell and "5d" at the goal.
+				string section_back = checks_section;
+				string amount_back = checks_amount;
+				string moveline_back = checks_moveline;
+				checks_section = string.Empty;
+				checks_amount = string.Empty;
+				checks_moveline = string.Empty;
+				panel_warp_check(x,y,move_count);
+				string[] ss = checks_section.Split(new char[]{","[0]});
+				checks_section = section_back;
+				checks_amount = amount_back;
+				checks_moveline = moveline_back;
+				if(obstacle_setcheck && ss.Length > 2){
+					checks_section += ss[0] + "," + ss[2] + ",";
+					checks_amount += string.Empty + bpW + "," + bpW + ",";
+					checks_moveline += x + ":" + y + "," + box_xNum + ":" + box_yNum + ",";
+				}
+			}else{
+				int moveX = 0;
+				int moveY = 0;
+				if(move_panel[x,y] == 1 && x - 1 >= MAIN_MOVE_MIN_X){
+					moveX = -1;
+				}
+				if(move_panel[x,y] == 2 && x + 1 <= MAIN_MOVE_MAX_X){
+					moveX = 1;
+				}
+				if(move_panel[x,y] == 3 && y + 1 <= MAIN_MOVE_MAX_Y){
+					moveY = 1;
+				}
+				if(move_panel[x,y] == 4 && y - 1 >= MAIN_MOVE_MIN_Y){
+					moveY = -1;
+				}
+
+				//真下への落下
+				// panel_moveway_Check counts the free cells straight below. When every cell passed
+				// on the way is a plain falling cell (no block, no warp, no turn), panel_setCheck
+				// drops the panel the whole way at once, one "4" step per cell.
+				bool fall_f = false;
+				if(moveY == -1){
+					int fall_num = panel_moveway_Check(x,y,panel_num);
+					fall_f = fall_num > 0;
+					for(int n = 1; n <= fall_num; n++){
+						if(obstacle_block[x,y-n] == 1 || (n < fall_num && (move_panel[x,y-n] != 4 || move_panel_link[x,y-n] != string.Empty))){
+							fall_f = false;
+						}
+					}
+					if(fall_f){
+						fall_num = panel_setCheck(x,y,4);
+						for(int n = 1; n <= fall_num; n++){
+							checks_section += "4,";
+							checks_amount += string.Empty + bpW + ",";
+							checks_moveline += x + ":" + (y - n) + ",";
+						}
+						obstacle_setcheck = true;
+					}
+				}
+
+				// One cell along the arrow, or the diagonal slide past an obstacle that
+				// panel_move_check allows when the cell below is taken.
+				if(!fall_f && (moveX != 0 || moveY != 0)){
+					panel_move_check(x,y,moveX,moveY,2);
+					if(obstacle_setcheck){
+						string section_set = "4";
+						if(box_xNum - x == -1 && box_yNum - y == 0){
+							section_set = "41";
+						}
+						if(box_xNum - x == 1 && box_yNum - y == 0){
+							section_set = "42";
+						}
+						if(box_xNum - x == 0 && box_yNum - y == 1){
+							section_set = "43";
+						}
+						if(box_xNum - x == -1 && box_yNum - y == -1){
+							section_set = "23";
+						}
+						if(box_xNum - x == 1 && box_yNum - y == -1){
+							section_set = "22";
+						}
+						checks_section += section_set + ",";
+						checks_amount += string.Empty + bpW + ",";
+						checks_moveline += box_xNum + ":" + box_yNum + ",";
+					}
+				}
+			}
+
+			if(obstacle_setcheck){
+				move_count++;
+				x = box_xNum;
+				y = box_yNum;
+				key_f = true;
+			}
+		}
+
+		//挙動登録
+		if(checks_section != string.Empty){
+			// MovementSet lowers panelmove_second on every finished step except "44" and "74", and
+			// the panel bounces when the count is used up on its last step. A panel that was at
+			// rest starts a fresh count.
+			int step_count = 0;
+			string[] ss = checks_section.Split(new char[]{","[0]});
+			for(int n = 0; n < ss.Length; n++){
+				if(ss[n] != string.Empty && ss[n] != "44" && ss[n] != "74"){
+					step_count++;
+				}
+			}
+			if(movese_section[panel_num] == string.Empty){
+				panelmove_second[panel_num] = 0;
+			}
+			panelmove_second[panel_num] += step_count;
+			movese_section[panel_num] += checks_section;
+			movese_amount[panel_num] += checks_amount;
+			movese_moveline[panel_num] += checks_moveline;
+			if(movementdata_f[panel_num] == 0f){
+				movementdata_f[panel_num] = 1f;
+				moveitem_setlag(start_x,start_y);
+			}
+			move_end = false;
+			paneltST_flag = true;
+		}
+		return move_count;
+	}
+
+	/// <summary>
+	/// 着地時のバウンド
+	/// </summary>
+	void bound(){
+		// A landed panel springs up for four frames and comes back down in the next four. The
+		// steps are relative and add up to zero, so MovementSet's snap keeps the grid exact. A
+		// panel that starts moving again stops bouncing at once.
+		bool key_f = false;
+		for(int i = 0; i < MAIN_PANEL; i++){
+			if(bound_flag[i]){
+				if(movementdata_f[i] > 0f){
+					bound_flag[i] = false;
+					bound_time[i] = 0;
+				}else{
+					if(bound_time[i] < 4){
+						_instance[i].transform.localPosition += new Vector3(0f,bpW * 0.03f,0f);
+					}else{
+						_instance[i].transform.localPosition -= new Vector3(0f,bpW * 0.03f,0f);
+					}
+					bound_time[i]++;
+					if(bound_time[i] >= 8){
+						bound_flag[i] = false;
+						bound_time[i] = 0;
+					}else{
+						key_f = true;
+					}
+				}
+			}
+		}
+
+		//全部のバウンドが終了
+		if(!key_f){
+			oll_bound_flag = false;
 		}
 	}
 

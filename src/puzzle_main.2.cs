@@ -1501,6 +1501,8 @@ public partial class puzzle_main : MonoBehaviour
 
                     }
 
+                    panel_touchEvent();
+
                     break;
                 case 3:
 
@@ -2576,5 +2578,584 @@ public partial class puzzle_main : MonoBehaviour
         }
         
 
+    }
+
+    /// <summary>
+    /// Tap to continue (start screen, round/stage clear banner, result screen). A press counts on
+    /// its first frame (tap_time 0); tap_time is cleared again on release.
+    /// </summary>
+    private void touch_on_Event()
+    {
+        if (Input.GetMouseButton(0))
+        {
+            if (tap_time == 0)
+            {
+                if (switchcount == 1)
+                {
+                    //READY GOへ
+                    start_sesson = 4;
+                    wait_time = 0;
+                }
+                else if (switchcount == 12)
+                {
+                    if (raund_clear_num < raund_set)
+                    {
+                        //次のラウンドへ
+                        switchcount = 14;
+                        wait_time = 0;
+                    }
+                    else
+                    {
+                        //ステージクリアの結果へ
+                        clear_setnum = 1;
+                        clear_settime = 0;
+                        switchcount = 13;
+                    }
+                }
+                else if (switchcount == 13 && clear_setnum == 6)
+                {
+                    //ランキング送信（バックアップ7）してランキング表示へ
+                    Dictionary<string, string> rankData = new Dictionary<string, string>();
+                    for (int n = 0; n < 5; n++)
+                    {
+                        if (backup_name[7, n] != string.Empty)
+                        {
+                            rankData.Add(backup_name[7, n], backup_stetas[7, n]);
+                        }
+                    }
+                    StartCoroutine(HttpPost(backup_url[7], rankData));
+                    clear_setnum = 9;
+                    clear_settime = 0;
+                }
+            }
+            tap_time += Time.deltaTime;
+        }
+        if (Input.GetMouseButtonUp(0))
+        {
+            tap_time = 0;
+        }
+    }
+
+    /// <summary>
+    /// Board input while idle (switchcount 2). The press picks the skill gauge (full gauge: skill
+    /// confirmation, 120) or the cell under the finger; a drag of more than bpW/3 swaps that panel
+    /// with its neighbour in the drag direction (gravity 1 right, 2 left, 3 up, 4 down).
+    /// </summary>
+    private void panel_touchEvent()
+    {
+        if (Input.GetMouseButton(0) && tap_time == 0)
+        {
+            tapPoint = Input.mousePosition;
+            Ray ray = Main_Camera.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit = new RaycastHit();
+            if (Physics.Raycast(ray, out hit, 100.0f))
+            {
+                //スキルゲージが満タンならスキル発動確認
+                if (hit.collider.gameObject == skill_gage && chara_requirement >= database_charaRN)
+                {
+                    control_panel_reset(1);
+                    switchcount = 120;
+                }
+            }
+        }
+
+        //押した位置のマス（パネルは Panel_setting 内の setPanelPos[i] = (i - 1) * bpW、画面中央が原点）
+        int x = (int)Mathf.Floor((tapPoint.x - (w / 2) - Panel_setting.transform.localPosition.x) / bpW + 0.5f) + 1;
+        int y = (int)Mathf.Floor((tapPoint.y - (h / 2) - Panel_setting.transform.localPosition.y) / bpW + 0.5f) + 1;
+        bool set_check = (switchcount == 2 && flick_flag == true && flick_panel_check(x, y));
+
+        if (Input.GetMouseButton(0))
+        {
+            if (tap_time == 0 && set_check == true)
+            {
+                control_panel_reset(1);
+                tap_checks++;
+            }
+            tap_time += Time.deltaTime;
+        }
+        if (set_check == true && tap_time > 0 && (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0)))
+        {
+            float mx = Input.mousePosition.x - tapPoint.x;
+            float my = Input.mousePosition.y - tapPoint.y;
+            int way = 0;
+            int tx = x;
+            int ty = y;
+            if (Math.Abs(mx) >= Math.Abs(my) && Math.Abs(mx) > bpW / 3)
+            {
+                way = 2;
+                tx = x - 1;
+                if (mx > 0)
+                {
+                    way = 1;
+                    tx = x + 1;
+                }
+            }
+            else if (Math.Abs(my) > bpW / 3)
+            {
+                way = 4;
+                ty = y - 1;
+                if (my > 0)
+                {
+                    way = 3;
+                    ty = y + 1;
+                }
+            }
+            if (way > 0 && flick_panel_check(tx, ty))
+            {
+                gravity = way;
+                new_panel_chenge(tx, ty);
+                panelMovecheck = true;
+                flick_flag = false;
+                movecheck = true;
+                switchcount = 3;
+                if (union_check == true)
+                {
+                    //特殊パネル同士は合体
+                    switchcount = 33;
+                    union_check = false;
+                }
+            }
+        }
+        if (Input.GetMouseButtonUp(0))
+        {
+            tap_time = 0;
+        }
+    }
+
+    /// <summary>
+    /// True for a board cell holding a panel that can be flicked: no obstacle, a colour up to 10 or
+    /// a special, and not moving.
+    /// </summary>
+    private bool flick_panel_check(int x, int y)
+    {
+        if (x < 0 || x >= MAX_X || y < 0 || y >= MAX_Y || panelToDrawable[x, y] == 0)
+        {
+            return false;
+        }
+        int p = panelToDrawable[x, y];
+        return (obstacle_panel[x, y] == 0 && (panelToColor[x, y] <= 10 || unique_panel[p] > 0) && movementdata_f[p] == 0f);
+    }
+
+    /// <summary>
+    /// Moves panel p toward cell (x, y) by moveSpeed; true once it sits on the cell.
+    /// </summary>
+    private bool flick_panel_move(int p, int x, int y)
+    {
+        Vector3 pos = _instance[p].transform.localPosition;
+        float mx = setPanelPos[x] - pos.x;
+        float my = setPanelPos[y] - pos.y;
+        float dis = Math.Abs(mx) + Math.Abs(my);
+        if (dis <= moveSpeed)
+        {
+            _instance[p].transform.localPosition = new Vector3(setPanelPos[x], setPanelPos[y], pos.z);
+            return true;
+        }
+        _instance[p].transform.localPosition += new Vector3(mx / dis * moveSpeed, my / dis * moveSpeed, 0f);
+        return false;
+    }
+
+    /// <summary>
+    /// A flick that counts: one move used.
+    /// </summary>
+    private void flick_countdown()
+    {
+        flick_count--;
+        flick_text.text = "" + flick_count;
+        setFlick_check();
+        operation_flaf = true;
+        control_panel_reset(2);
+    }
+
+    /// <summary>
+    /// Swap animation (switchcount 3). panelToMove[1] (the flicked panel) slides into panelToXY[1]
+    /// and panelToMove[0] into panelToXY[0]. moveset_test 0 goes, 1 comes back after a swap that
+    /// makes nothing, 2 waits flick_moveTime frames before the match resolution (5).
+    /// </summary>
+    private void Movement_ChengSet()
+    {
+        if (moveset_test == 2)
+        {
+            flick_moveTime--;
+            if (flick_moveTime <= 0)
+            {
+                moveset_test = 0;
+                switchcount = 5;
+            }
+            return;
+        }
+
+        int fx = panelToXY[0, 0];
+        int fy = panelToXY[0, 1];
+        int tx = panelToXY[1, 0];
+        int ty = panelToXY[1, 1];
+        moveSpeed += FLICK_SPEED_UP;
+        if (moveSpeed > FLICK_MAX_SPEED)
+        {
+            moveSpeed = FLICK_MAX_SPEED;
+        }
+
+        bool arrive;
+        if (moveset_test == 1)
+        {
+            arrive = flick_panel_move(panelToMove[1], fx, fy);
+            flick_panel_move(panelToMove[0], tx, ty);
+        }
+        else
+        {
+            arrive = flick_panel_move(panelToMove[1], tx, ty);
+            flick_panel_move(panelToMove[0], fx, fy);
+        }
+        if (arrive == false)
+        {
+            return;
+        }
+        moveSpeed = 0;
+
+        if (moveset_test == 1)
+        {
+            //戻し終わり、手数は減らさない
+            moveset_test = 0;
+            panelMovecheck = false;
+            movecheck = false;
+            flick_flag = true;
+            tap_time = 0;
+            switchcount = 2;
+            return;
+        }
+
+        //入れ替え
+        int p1 = panelToMove[1];
+        int p0 = panelToMove[0];
+        int col = panelToColor[tx, ty];
+        panelToDrawable[tx, ty] = p1;
+        panelToDrawable[fx, fy] = p0;
+        panelToColor[tx, ty] = panelToColor[fx, fy];
+        panelToColor[fx, fy] = col;
+
+        bool chain = (unique_panel[p1] > 0 || unique_panel[p0] > 0);
+        for (int k = 0; k < 2; k++)
+        {
+            int cx = panelToXY[k, 0];
+            int cy = panelToXY[k, 1];
+            if (count_checkX(cx, cy, delcheck_ball) >= 3 || count_checkY(cx, cy) >= 3 || square_count_check(cx, cy, 0) > 0)
+            {
+                chain = true;
+            }
+        }
+
+        if (chain == true)
+        {
+            check_unique_set();
+            flick_countdown();
+            moveset_test = 2;
+        }
+        else
+        {
+            //揃わないので元に戻す
+            panelToDrawable[tx, ty] = p0;
+            panelToDrawable[fx, fy] = p1;
+            panelToColor[fx, fy] = panelToColor[tx, ty];
+            panelToColor[tx, ty] = col;
+            moveset_test = 1;
+        }
+    }
+
+    /// <summary>
+    /// Special + special (switchcount 33): the flicked special slides onto the other one, then
+    /// check_unique_set starts the combined effect and the match resolution (5) leads on to 7.
+    /// </summary>
+    private void UnionMovement_ChengSet()
+    {
+        moveSpeed += FLICK_SPEED_UP;
+        if (moveSpeed > FLICK_MAX_SPEED)
+        {
+            moveSpeed = FLICK_MAX_SPEED;
+        }
+        if (flick_panel_move(panelToMove[1], panelToXY[1, 0], panelToXY[1, 1]) == true)
+        {
+            moveSpeed = 0;
+            check_unique_set();
+            flick_countdown();
+            switchcount = 5;
+        }
+    }
+
+    /// <summary>
+    /// Fires every removed special that has not gone off yet (recorded by new_panel_del in
+    /// unique_data).
+    /// </summary>
+    private void unique_operation(int select_unique)
+    {
+        for (int x = MAIN_MOVE_MIN_X; x < MAX_X; x++)
+        {
+            for (int y = MAIN_MOVE_MIN_Y; y < MAX_Y; y++)
+            {
+                if (unique_data[x, y] > 0 && unique_panel[unique_data[x, y]] > 0)
+                {
+                    unique_disposal(x, y, select_unique);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// End of a move for the specials: state 6 may set up again, and cells whose special has gone
+    /// off forget it (id and colour), so a reused panel id is not fired there again. unique_add_flag
+    /// is left as it is.
+    /// </summary>
+    private void unique_panel_reset()
+    {
+        unique_panel_animeTime = 0;
+        for (int x = MAIN_MOVE_MIN_X; x < MAX_X; x++)
+        {
+            for (int y = MAIN_MOVE_MIN_Y; y < MAX_Y; y++)
+            {
+                if (unique_panel[unique_data[x, y]] == 0)
+                {
+                    unique_data[x, y] = 0;
+                    unique_color[x, y] = 0;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Random order of colors[1..nums-1] in place (slot 0 stays).
+    /// </summary>
+    private void color_shuffle(int[] colors, int nums)
+    {
+        for (int i = nums - 1; i > 1; i--)
+        {
+            int r = UnityEngine.Random.Range(1, i + 1);
+            int c = colors[i];
+            colors[i] = colors[r];
+            colors[r] = c;
+        }
+    }
+
+    /// <summary>
+    /// Push of the ring around a blast: each marked panel moves out from the blast (1 +x, 2 -x,
+    /// 3 +y, 4 -y, 5-8 corners, 9 pushed from several sides: stays) and back over 10 frames, after
+    /// its delay (impulse_lag_box frames, then impulse_times counts up from below 0).
+    /// </summary>
+    private void impulse_setup()
+    {
+        bool impulse_end = true;
+        for (int x = 0; x < MAX_X; x++)
+        {
+            for (int y = 0; y < MAX_Y; y++)
+            {
+                if (impulse_check_box[x, y] == 0)
+                {
+                    continue;
+                }
+                impulse_end = false;
+                if (impulse_lag_box[x, y] > 0)
+                {
+                    impulse_lag_box[x, y]--;
+                    continue;
+                }
+                impulse_times[x, y]++;
+                if (impulse_times[x, y] <= 0)
+                {
+                    continue;
+                }
+
+                int p = impulse_number_box[x, y];
+                int ib = impulse_check_box[x, y];
+                //消えた・動き出したパネルは押さない
+                bool stay = (panelToDrawable[x, y] == p && movementdata_f[p] == 0f);
+                float ix = 0f;
+                float iy = 0f;
+                if (ib == 1 || ib == 5 || ib == 8) { ix = 1f; }
+                if (ib == 2 || ib == 6 || ib == 7) { ix = -1f; }
+                if (ib == 3 || ib == 7 || ib == 8) { iy = 1f; }
+                if (ib == 4 || ib == 5 || ib == 6) { iy = -1f; }
+                float pow = bpW * 0.15f * (5 - Math.Abs(impulse_times[x, y] - 5)) / 5.0f;
+
+                if (impulse_times[x, y] >= 10 || stay == false)
+                {
+                    if (stay == true)
+                    {
+                        _instance[p].transform.localPosition = new Vector3(setPanelPos[x], setPanelPos[y], 0f);
+                    }
+                    impulse_check_box[x, y] = 0;
+                    impulse_lag_box[x, y] = 0;
+                    impulse_number_box[x, y] = 0;
+                    impulse_times[x, y] = 0;
+                }
+                else
+                {
+                    _instance[p].transform.localPosition = new Vector3(setPanelPos[x] + (ix * pow), setPanelPos[y] + (iy * pow), 0f);
+                }
+            }
+        }
+        if (impulse_end == true)
+        {
+            impulse_check_flag = false;
+        }
+    }
+
+    /// <summary>
+    /// Treasure opening: a treasure that has dropped (takara_anime_sesshin 1, started in
+    /// panel_deleffect) shows its item and "×N" for 60 frames, then hides. Content 0 is gear and
+    /// is added to takara_gia_num. When every treasure is done, takara_drop_count goes back to 0.
+    /// </summary>
+    private void takara_setup()
+    {
+        bool takara_end = true;
+        for (int t = 0; t < takara_drop_count; t++)
+        {
+            if (takara_anime_times[t] == -1)
+            {
+                takara_end = false;
+            }
+            if (takara_anime_sesshin[t] == 0)
+            {
+                continue;
+            }
+            takara_end = false;
+            if (takara_anime_times[t] == 0)
+            {
+                string[] getItem = takara_getItems[t].Split(',');
+                if (int.Parse(getItem[0]) == 0)
+                {
+                    takara_gia_num += int.Parse(getItem[1]);
+                }
+                takara_effect[t].SetActive(true);
+                takara_img[t].SetActive(true);
+                takara_get[t].SetActive(true);
+                takara_text[t].GetComponent<Text>().text = "×" + getItem[1];
+                takara_text[t].SetActive(true);
+            }
+            if (takara_anime_times[t] < 15)
+            {
+                takara_img[t].transform.localScale += new Vector3(1f / 15, 1f / 15, 0f);
+                takara_get[t].transform.localScale += new Vector3(1f / 15, 1f / 15, 0f);
+            }
+            takara_anime_times[t]++;
+            if (takara_anime_times[t] > 60)
+            {
+                takara_effect[t].SetActive(false);
+                takara_img[t].SetActive(false);
+                takara_get[t].SetActive(false);
+                takara_text[t].SetActive(false);
+                takara_obj[t].SetActive(false);
+                takara_img[t].transform.localScale = new Vector3(0, 0, 1);
+                takara_get[t].transform.localScale = new Vector3(0, 0, 1);
+                takara_anime_sesshin[t] = 0;
+                takara_anime_times[t] = -2;
+            }
+        }
+        if (takara_end == true)
+        {
+            takara_drop_count = 0;
+        }
+    }
+
+    /// <summary>
+    /// Skill confirmation (switchcount 120): shows the dim layer and the skill_check Yes/No
+    /// dialog, whose buttons call skill_select.
+    /// </summary>
+    private void skill_touchEvent()
+    {
+        if (skill_check.activeSelf == false)
+        {
+            alpha.GetComponent<Image>().color = new Color(0f, 0f, 0f, 0.5f);
+            alpha.SetActive(true);
+            skill_check.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// The skill_Yes (1) / skill_No (2) buttons of skill_check. Yes chooses the target (121), or
+    /// goes straight to the cut-in (126) for a skill that needs none; No returns to play.
+    /// </summary>
+    public void skill_select(int selects)
+    {
+        if (switchcount == 120)
+        {
+            skill_check.SetActive(false);
+            if (selects == 1)
+            {
+                switchcount = 121;
+                if (skill_skip == true)
+                {
+                    switchcount = 126;
+                    skill_wait_time = 0;
+                }
+            }
+            else
+            {
+                alpha.SetActive(false);
+                tap_time = 0;
+                switchcount = 2;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Start of the target choice (switchcount 121): shows the "choose where" message, resets the
+    /// tap count and picks the special a type 1 skill makes (2 or 3).
+    /// </summary>
+    private void skill_touchStart()
+    {
+        alpha.SetActive(false);
+        skill_p_tap.SetActive(true);
+        message.SetActive(true);
+        panel_tap_count = 0;
+        panel_chenge_num = UnityEngine.Random.Range(2, 4);
+        tap_time = 0;
+        switchcount = 122;
+    }
+
+    /// <summary>
+    /// Target choice on the board (122 skill, 223 hammer item): a tap on a panel records the cell
+    /// and panel and marks it (skill_hani1 3x3 for the blast skill, else skill_hani2). In 122 a new
+    /// choice counts in panel_tap_count (a second tap before skill_ok replaces it) and shows
+    /// skill_ok; in 223 it stays in slot 0.
+    /// </summary>
+    private void skill_touch_select()
+    {
+        if (Input.GetMouseButton(0))
+        {
+            if (tap_time == 0)
+            {
+                int x = (int)Mathf.Floor((Input.mousePosition.x - (w / 2) - Panel_setting.transform.localPosition.x) / bpW + 0.5f) + 1;
+                int y = (int)Mathf.Floor((Input.mousePosition.y - (h / 2) - Panel_setting.transform.localPosition.y) / bpW + 0.5f) + 1;
+                if (x >= 0 && x < MAX_X && y >= 0 && y < MAX_Y && panelToDrawable[x, y] > 0)
+                {
+                    int n = 0;
+                    if (switchcount == 122)
+                    {
+                        if (skill_ok.activeSelf == false)
+                        {
+                            panel_tap_count++;
+                        }
+                        n = panel_tap_count - 1;
+                        skill_ok.SetActive(true);
+                    }
+                    skill_targetX_box[n] = x;
+                    skill_targetY_box[n] = y;
+                    skill_target_pNum[n] = panelToDrawable[x, y];
+                    skill_targetX = x;
+                    skill_targetY = y;
+                    checks = panelToDrawable[x, y];
+
+                    GameObject hani = skill_hani2;
+                    if (skill_type == 5)
+                    {
+                        hani = skill_hani1;
+                    }
+                    hani.transform.localPosition = new Vector3(Panel_setting.transform.localPosition.x + setPanelPos[x], Panel_setting.transform.localPosition.y + setPanelPos[y], 0f);
+                    hani.SetActive(true);
+                }
+            }
+            tap_time += Time.deltaTime;
+        }
+        if (Input.GetMouseButtonUp(0))
+        {
+            tap_time = 0;
+        }
     }
 }

@@ -409,6 +409,8 @@ public partial class puzzle_main : MonoBehaviour
 	private float	pc_w, pW, rand_max_moveSpeed, rand_moveSpeed, Scale, score_count, shot_gia, skill_gage_num;
 	private float	skill_up_num, skill_up_time, SPEED_UP, stage_getbonus, takara_gia_num, tap_time, volume_mute, w;
 	private Vector3	c_shadow_pos, chara_pos, enemy_pos;
+	private Vector3	tapPoint;//盤面を押した位置
+	public Camera	Main_Camera;//盤面タップのレイキャスト用
 	private string	checks_amount, checks_moveline, checks_section, database_E_text, getItem_set, setup_data_box;
 	private string	shafl_check_nums, skill_detailed;
 	private bool	color_bom_acthion, color_bom_flag, color_bom_oll_flag, color_flag, color_move_check, conbo_finish;

@@ -383,6 +383,7 @@ public partial class puzzle_main : MonoBehaviour {
 
 				back_getcoin = getcoin;
 				back_player_g = player_g;
+				tap_time = 0;
 
 				string storage_data = string.Empty;
 				//ディスク上のキャラのやいさと値をリストに記録

@@ -64,8 +64,11 @@ public class start : MonoBehaviour {
 			//メニュー
 			new GameObject ("menu").AddComponent<menu> ();
 			new GameObject ("door_animation").AddComponent<door_animation> ();
+			//通信切れのお知らせ (シーンでは非表示で置かれている)
+			new GameObject ("timeout_check").AddComponent<timeout_check> ().correspondence.SetActive (false);
 		} else if (selectdata == 2 || selectdata == 6) {
 			//パズル
+			new GameObject ("puzzle_main").AddComponent<puzzle_main> ();
 			new GameObject ("door_animation").AddComponent<door_animation> ();
 		}
 	}
