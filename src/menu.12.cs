@@ -582,6 +582,7 @@ public partial class menu : MonoBehaviour {
 				if (setscount * 40 < i + 1 && setscount * 40 + 40 >= i + 1) {
 					set_stage_data [i + 1 - setscount * 40] = lineY;
 				}
+				oll_play_stage = i + 1; // 遊べるステージ数
 			} else if (num == 2) {
 				chara_database [i] = lineY;
 			} else if (num == 20) {
@@ -856,7 +857,94 @@ public partial class menu : MonoBehaviour {
 			string checkStr = www.text;
 			Debug.Log (url);
 			Debug.Log (checkStr);
+
+			// 所持アイテム player_itemList:1,個数@…@5,個数:チケット,ハンマー
+			if (checkStr.StartsWith ("player_itemList:")) {
+				string[] item_sp = checkStr.Split (':');
+				foreach (string item_one in item_sp [1].Split ('@')) {
+					string[] item_n = item_one.Split (',');
+					player_itemList [int.Parse (item_n [0])] = int.Parse (item_n [1]);
+					back_player_itemList [int.Parse (item_n [0])] = int.Parse (item_n [1]);
+				}
+				player_gatya = int.Parse (item_sp [2].Split (',') [0]);
+				player_item = int.Parse (item_sp [2].Split (',') [1]);
+			}
+			// ステージ開始 game_start:ライフ　ステージデータを読み込んでパズルへ
+			if (checkStr.StartsWith ("game_start:")) {
+				stage_dataload (stage_select_num);
+				game_play = true;
+				connection_after = 1;
+			}
+
+			// ログインボーナス get_login:種類,数 (0,0は本日受取済み)
+			if (checkStr.StartsWith ("get_login:")) {
+				string[] sp = checkStr.Substring (10).Split (',');
+				get_login_type = int.Parse (sp [0]);
+				get_login_num = int.Parse (sp [1]);
+				login_check = get_login_type > 0;
+			}
+
+			// お知らせ stage_event:件数
+			if (checkStr.StartsWith ("stage_event:")) {
+				first_check = int.Parse (checkStr.Substring (12)) > 0 ? 1 : 0;
+			}
+
+			// ライフタイマー life_timer:ライフ,次の回復までの秒数
+			if (checkStr.StartsWith ("life_timer:")) {
+				string[] sp = checkStr.Substring (11).Split (',');
+				player_life = int.Parse (sp [0]);
+				time_remaining = int.Parse (sp [1]);
+				protection_time_access = (int)GetUnixTime (DateTime.Now);
+				get_accessTimes = -1;
+				backImageTop.transform.Find ("life/life_num").GetComponent<Image> ().sprite = num_images_s [player_life];
+			}
+
+			// ライフ回復 life_protection:ライフ,ギア
+			if (checkStr.StartsWith ("life_protection:")) {
+				string[] sp = checkStr.Substring (16).Split (',');
+				player_life = int.Parse (sp [0]);
+				player_coin = int.Parse (sp [1]);
+				setCoin_check ();
+				life_saves = true;
+				backImageTop.transform.Find ("life/life_num").GetComponent<Image> ().sprite = num_images_s [player_life];
+			}
 			
+			// 経験値テーブル　レベル,必要経験値,累計@…
+			if (checkStr.StartsWith ("emprical_value:")) {
+				string[] emp_rows = checkStr.Replace ("emprical_value:", string.Empty).Split ('@');
+				for (emprical_value_count = 0; emprical_value_count < emp_rows.Length; emprical_value_count++) {
+					emprical_value [emprical_value_count] = emp_rows [emprical_value_count];
+				}
+			}
+			// 所持キャラ
+			if (checkStr.StartsWith ("chara:")) {
+				start.chara_datas = checkStr;
+				chara_load ();
+				scratch_ok = true;	//スカウトしたキャラも入ったので扉を開ける
+			}
+			// スカウト結果 scout:キャラID,新規(1/0),ギア,チケット　所持キャラを読み直す
+			if (checkStr.StartsWith ("scout:")) {
+				string[] scout_sp = checkStr.Substring (6).Split (',');
+				scout_get [0] = scout_sp [0];
+				Pchecks = int.Parse (scout_sp [0]);
+				player_coin = int.Parse (scout_sp [2]);
+				player_gatya = int.Parse (scout_sp [3]);
+				setCoin_check ();
+				StartCoroutine (HttpPost ("http://game-api.example/setup/returns/chara_datas.php", new Dictionary<string, string> () { { "uuid", start.gameids } }));
+			}
+			// スカウトできなかった scout_out:ギア　扉を閉じて戻る
+			if (checkStr.StartsWith ("scout_out:")) {
+				player_coin = int.Parse (checkStr.Substring (10));
+				setCoin_check ();
+				menu_switchcount = 28;
+				moveTime = 0;
+			}
+			// 課金の確認 shop_return:ギア,所持ギア　購入完了(33)へ
+			if (checkStr.StartsWith ("shop_return:")) {
+				shop_return_gia = int.Parse (checkStr.Substring (12).Split (',') [0]);
+				menu_switchcount = 33;
+				moveTime = 0;
+			}
 			if (url == "http://game.example/setup/returns/add_setup.php") {
 				if (checkStr == "done") {
 					Debug.Log ("登録しました！");

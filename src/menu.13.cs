@@ -259,6 +259,27 @@ public partial class menu : MonoBehaviour {
     }
 
 
+    //ステージ情報を取ってくる　CSV/stage_dataの行とラウンドごとの CSV/world/stage{番号}{種類}(_ラウンド) 無い時は CSV/world/stage{種類}
+    public void stage_dataload(int nums)
+    {
+        stage_data = set_stage_data[nums - (world_setcount - 1) * 40];
+        string[] kinds = { "", "_move", "_add", "_set", "_panels", "_warp", "_cover", "_pocket", "_takara" };
+        string[][] stage_grids = { stage_setdata, stage_movedata, stage_adddata, stage_backP_data, stage_panel_setting, stage_warp_set, stage_panel_cover, stage_item_pocket, stage_takara_set };
+        for (int r = 0; r < 5; r++)
+        {
+            for (int k = 0; k < kinds.Length; k++)
+            {
+                TextAsset csv = Resources.Load("CSV/world/stage" + nums + kinds[k] + (r > 0 ? "_" + (r + 1) : string.Empty)) as TextAsset;
+                if (csv == null)
+                {
+                    csv = Resources.Load("CSV/world/stage" + kinds[k]) as TextAsset;
+                }
+                stage_grids[k][r] = csv.text;
+            }
+        }
+    }
+
+
     //セリフを取ってくる
     public void serihu_dataload(int nums)
     {
@@ -455,9 +476,11 @@ public partial class menu : MonoBehaviour {
                 break;
             case ShowResult.Skipped:
                 // 動画を途中でスキップした場合
+                menu_switch_num = 4;
                 break;
             case ShowResult.Failed:
                 // 動画再生に失敗した場合など
+                menu_switch_num = 4;
                 break;
         }
     }

@@ -243,6 +243,8 @@ public partial class menu : MonoBehaviour
         else
         {
             chara_load();
+            //パズルで更新されたクリア数
+            stage_clear_situation = stage_clear_number;
         }
 
         url = "http://game-api.example/setup/returns/player_data_check.php";
@@ -1936,6 +1938,7 @@ public partial class menu : MonoBehaviour
                     // Copied into a local variable so each listener captures its own id rather
                     // than the shared loop counter.
                     int button_count = r;
+                    chara_numbar_list[r] = r;
                     chara_IconObj[r].GetComponent<Button>().onClick.AddListener(() =>
                     {
                         chara_select_button(button_count);
@@ -2362,12 +2365,19 @@ public partial class menu : MonoBehaviour
         get_scout_tab.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleScout, "sc_05", "png");
 
 
+        //ステージデータ (クリア状況の40件)
+        load_csv(1);
         for (int r = 1; r < 41; r++)
         {
             if (set_stage_data[r] != string.Empty)
             {
                 string[] chara_settings = set_stage_data[r].Split(',');
                 stage_name_data[r] = "STAGE" + chara_settings[0];
+                //マップ上のステージプレート stage_plateM+番号
+                GameObject stage_plate = stage_back_img.transform.Find("stage_plateM" + r).gameObject;
+                stage_plate.transform.localPosition = new Vector3(w * (0.2f + 0.3f * (r - 1)), -(h * 0.35f), 0);
+                stage_plate.GetComponent<BoxCollider>().size = new Vector3(w * 0.25f, h * 0.08f, 1);
+                stage_plate.GetComponent<Text>().text = stage_name_data[r];
             }
         }
 

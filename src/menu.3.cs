@@ -355,6 +355,13 @@ public partial class menu : MonoBehaviour
 						clear_getGia.SetActive (true);
 						setCoin_loginz (1000,clear_getGia);
 						clear_get.SetActive (true);
+						//報酬を加算してサーバーへ
+						player_coin += 1000;
+						setCoin_check ();
+						Dictionary<string, string> force = new Dictionary<string, string> ();
+						force.Add ("uuid", string.Empty + start.gameids);
+						force.Add ("setup", "1000");
+						StartCoroutine (HttpPost ("http://game-api.example/setup/returns/get_housyu.php", force));
 
 					}
 				}

@@ -45,6 +45,7 @@ public partial class menu : MonoBehaviour {
 			
 			menu_switchcount = 592;
 			picbook_elaborated.SetActive (true);
+			select_num = review_cpunum;	//表示中のページの番号
 			string nums_ss = string.Empty;
 			// Zero-pads to three digits, so 7 becomes "007". A value of 0 or less leaves an empty
 			// string and an asset name with no number.
@@ -90,8 +91,8 @@ public partial class menu : MonoBehaviour {
 
 			Sprite image_s = null;
 
-			// The sprite uses the raw select_num, not review_cpunum, so the name and No. text
-			// follow the page offset but this image does not.
+			// select_num holds review_cpunum from above, so the No. text and this image follow
+			// the page offset like the name.
 			image_s = GetSpriteFromAssetBundle (date_get.assetBundleCharaS[select_num], "chara_" + nums_ss + "_01","png");
             chara.GetComponent <Image> ().sprite = image_s;
 			chara.GetComponent <SpriteRenderer> ().sprite = image_s;
@@ -541,6 +542,7 @@ public partial class menu : MonoBehaviour {
         // never overwritten.
         if (menu_switch_num > 0)
         {
+            life_oll (4);
         }
         else
         {
@@ -793,6 +795,11 @@ public partial class menu : MonoBehaviour {
 	
 	public void close_notice()
 	{
+		//お知らせを閉じてホームへ
+		if (menu_switch_num == 3) {
+			notice_bar.SetActive (false);
+			menu_switch_num = 4;
+		}
 		// This only works from the settings state 50. It returns to back_menuswichs, and value 12
 		// reopens the stage view instead of the banner.
 		if (menu_switchcount == 50) {

@@ -40,6 +40,8 @@ public partial class menu : MonoBehaviour
         case 4:
             break;
         }
+        //ワールドは一つだけ　ステージ選択に戻す
+        world_select_flag = false;
     }
     //TAP判定
     public void next_charaData(int selects){

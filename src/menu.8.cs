@@ -66,7 +66,7 @@ public partial class menu : MonoBehaviour
 		GameObject chara_gegi = stage_select_menu.transform.Find ("chara_gegi").gameObject;
 		GameObject chara_name = chara_gegi.transform.Find ("chara_name").gameObject;
 		chara_name.GetComponent<Text> ().text = charadata[1];
-		string[] stage_data = set_stage_data[0].Split (","[0] );
+		string[] stage_data = set_stage_data[stage_clear_number - (world_setcount - 1) * 40].Split (","[0] );
 		setup_data = string.Empty;
 		// If several status entries match the character, the last one wins. If none match,
 		// setup_data stays empty, Split returns a single element, and playerset[3] throws.

@@ -28,7 +28,7 @@ public partial class menu : MonoBehaviour
                     {
                         if (tap_stage_num == 0)
                         {
-                            tap_stage_num = 1;
+                            tap_stage_num = int.Parse(setOb_name.Substring(12));//プレート名の番号
                         }
                     }
                     if (setOb_name.StartsWith("stage_backbutton"))//戻る
@@ -156,7 +156,7 @@ public partial class menu : MonoBehaviour
                                 obj_chara_name.GetComponent<Text>().text = Set_chardata[1];//キャラ名代入
                                 // The targets and the round always come from set_stage_data[0].
                                 // The tapped stage only enters through select_num.
-                                string[] Set_stage_datas = set_stage_data[0].Split(',');//セーブステージデータ取得[0] = ワールドＩＤ[1] = ステージ[2] = ステージ選択アイコン[3] = タッチ数[4] = 必要経験値[5] = ステージアイコン[6] =挑戦できるＬｖ[7]ステージ画像[8+(1,2]数値 )ターゲット１[10+(1,2]数値 )ターゲット２[12+(1,2]数値 )ターゲット３[14+(1,2]数値 )ターゲット４[16]ステージラウンド数
+                                string[] Set_stage_datas = set_stage_data[tap_stage_num].Split(',');//セーブステージデータ取得[0] = ワールドＩＤ[1] = ステージ[2] = ステージ選択アイコン[3] = タッチ数[4] = 必要経験値[5] = ステージアイコン[6] =挑戦できるＬｖ[7]ステージ画像[8+(1,2]数値 )ターゲット１[10+(1,2]数値 )ターゲット２[12+(1,2]数値 )ターゲット３[14+(1,2]数値 )ターゲット４[16]ステージラウンド数
                                 setup_data = string.Empty;//セーブデータキャラ倉庫データ情報代入箱初期化
                                 // Empty entries are skipped, and a later entry with the same ID
                                 // replaces an earlier one. The chosen character must have an entry

@@ -77,7 +77,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (c is T && !c.destroyed) return (T)(object)c;
-			Type t = typeof(T);
+			Type t = typeof(T) == typeof(Renderer) ? typeof(SpriteRenderer) : typeof(T); // a 2D scene's renderers are sprites
 			if (t.IsAbstract || t.IsInterface || t == typeof(MonoBehaviour) || !typeof(Component).IsAssignableFrom(t))
 				return default(T);
 			return (T)(object)AddComponent(t);

@@ -104,8 +104,13 @@ namespace UnityEngine
 
 		internal static void Frame()
 		{
-			// Requests in flight finish before the frame, as on a fast network, so runs do not depend on timing.
-			foreach (WWW w in requests.ToArray()) w.worker.Join(30000);
+			// Requests in flight finish before the frame, as on a fast network, so runs do not depend on timing; but each
+			// holds frames back for at most a second from its start: one the server never answers lets game time run on.
+			foreach (WWW w in requests.ToArray())
+			{
+				int left = 1000 - (int)(DateTime.UtcNow - w.started).TotalMilliseconds;
+				if (left > 0) w.worker.Join(left);
+			}
 			requests.RemoveAll(w => w.isDone);
 			frameCount++;
 			mouseUp = wasDown && !mouseDown;

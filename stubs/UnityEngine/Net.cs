@@ -31,6 +31,7 @@ namespace UnityEngine
 		byte[] result = new byte[0];
 		string failure;
 		internal Thread worker;
+		internal readonly DateTime started = DateTime.UtcNow;
 
 		public WWW(string url) : this(url, (byte[])null, "GET") { }
 

@@ -22,14 +22,15 @@
 //  emprical_value_over.php  | emprical_value_over:OVERCOUNT,MAXLEVEL@… 6 rows, MAXLEVEL = 100+20*OVERCOUNT
 //  player_itemList.php      | player_itemList:1,CNT@2,CNT@3,CNT@4,CNT@5,CNT:TICKETS,HAMMER
 //  life_timer.php           | life_timer:LIFE,SECONDS_TO_NEXT_LIFE (0 when full)
-//  life_protection.php      | life_protection:5,COINS after taking gia and refilling, or life_protection:0,COINS
+//  life_protection.php      | life_protection:5,COINS after taking gia and refilling, or LIFE,COINS unchanged when COINS < gia
 //  get_housyu.php           | get_housyu:COINS after adding setup
 //  scoutn.php               | scout:ID,ISNEW(1/0),COINS,TICKETS (takes mag coins or gatya tickets; a new id is added, an owned one
 //                           |   gets its limit count +1), or scout_out:COINS
 //  shop_return(_a).php      | shop_return:GIA,COINS  (GIA by item_record 1..6 = 100,600,960,1400,2000,4000 when receipt is
-//                           |   non-empty; the RJ256 text is not checked), GIA 0 otherwise
+//                           |   non-empty; the RJ256 text is not checked; 4..6 also add hammers 1/1/3 and tickets 0/1/1), GIA 0 otherwise
 //  game_start_check.php     | game_start:LIFE, or game_start_out:
-//  push_check, player_name_chenge, chara_datas_select, add_setup, stage_event, player_time_check,
+//  stage_event.php          | stage_event:N   N = the count of current notices (Notices, none unless the host adds some)
+//  push_check, player_name_chenge, chara_datas_select, add_setup, player_time_check,
 //  chara_serihu_ollload, load_main_stage_datas | done   (after storing what they post)
 using System;
 using System.Collections.Generic;
@@ -63,6 +64,7 @@ public class GameServer
 	readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
 	readonly Dictionary<string, List<Score>> ranking = new Dictionary<string, List<Score>>();
 	readonly Random random = new Random();
+	public readonly List<string> Notices = new List<string>();	// current notices (お知らせ)
 	HttpListener listener;
 	Thread loop;
 
@@ -330,7 +332,8 @@ public class GameServer
 		case "life_protection.php":
 			{
 				int gia = Int(f, "gia", 800);
-				if (p.Coins < gia) return "life_protection:0," + p.Coins;
+				Refresh(p, stamp);
+				if (p.Coins < gia) return "life_protection:" + p.Life + "," + p.Coins;
 				p.Coins -= gia;
 				p.Recover.Clear();
 				return "life_protection:" + p.Life + "," + p.Coins;
@@ -370,6 +373,7 @@ public class GameServer
 				int rec = Int(f, "item_record");
 				int gia = Str(f, "receipt").Length > 0 && rec >= 1 && rec <= 6 ? ShopGia[rec] : 0;
 				p.Coins += gia;
+				if (gia > 0) { p.Hammer += rec == 6 ? 3 : rec >= 4 ? 1 : 0; p.Tickets += rec >= 5 ? 1 : 0; }	// the bonus state 33 shows
 				return "shop_return:" + gia + "," + p.Coins;
 			}
 		case "game_start_check.php":
@@ -392,6 +396,7 @@ public class GameServer
 			Refresh(p, stamp);
 			return "done";
 		case "stage_event.php":
+			return "stage_event:" + Notices.Count;
 		case "chara_serihu_ollload.php":
 		case "load_main_stage_datas.php":
 			return "done";
