@@ -2375,7 +2375,7 @@ public partial class menu : MonoBehaviour
                 stage_name_data[r] = "STAGE" + chara_settings[0];
                 //マップ上のステージプレート stage_plateM+番号
                 GameObject stage_plate = stage_back_img.transform.Find("stage_plateM" + r).gameObject;
-                stage_plate.transform.localPosition = new Vector3(w * (0.2f + 0.3f * (r - 1)), -(h * 0.35f), 0);
+                stage_plate.transform.localPosition = new Vector3(w * (0.2f + 0.3f * ((r - 1) % 3)), -(h * 0.35f) + h * 0.1f * ((r - 1) / 3), 0);
                 stage_plate.GetComponent<BoxCollider>().size = new Vector3(w * 0.25f, h * 0.08f, 1);
                 stage_plate.GetComponent<Text>().text = stage_name_data[r];
             }

@@ -31,8 +31,8 @@ public class StageTests
 		return m;
 	}
 
-	// Plate n of the map: plates sit in a row near the bottom of the screen.
-	static string Plate(int n) { return "tap " + (216 + 324 * (n - 1)) + " 288"; }
+	// Plate n of the map: plates sit three to a row, from near the bottom of the screen upwards.
+	public static string Plate(int n) { return "tap " + (216 + 324 * ((n - 1) % 3)) + " " + (288 + 192 * ((n - 1) / 3)); }
 
 	[Fact]
 	public void StageSelectShowsTheShippedStagesAndGoesBackHome()
@@ -40,12 +40,14 @@ public class StageTests
 		using (Play p = new Play())
 		{
 			menu m = StageSelect(p);
+			int shipped = System.IO.File.ReadAllLines("../../../../Resources/CSV/stage_data.csv").Length;
 			string shown = p.Run("show stage_back_img/stage_plateM1", "show stage_back_img/stage_plateM2", "show stage_back_img/stage_plateM3",
-				"show stage_back_img/stage_plateM4", "show stage_select_menu/clear/stage_name/num_1", "show stage_select_menu/coming_soon");
+				"show stage_back_img/stage_plateM" + shipped, "show stage_back_img/stage_plateM" + (shipped + 1), "show stage_select_menu/clear/stage_name/num_1", "show stage_select_menu/coming_soon");
 			Assert.Contains("stage_plateM1: active text=\"STAGE1\"", shown);
 			Assert.Contains("stage_plateM2: active text=\"STAGE2\"", shown);
 			Assert.Contains("stage_plateM3: active text=\"STAGE3\"", shown);
-			Assert.Contains("stage_plateM4: not found", shown);
+			Assert.Contains("stage_plateM" + shipped + ": active text=\"STAGE" + shipped + "\"", shown);
+			Assert.Contains("stage_plateM" + (shipped + 1) + ": not found", shown);
 			Assert.Contains("num_1: active image=stage_n_1.png", shown);
 			Assert.Contains("coming_soon: inactive", shown);
 			// The world button leaves the screen working.
