@@ -68,7 +68,9 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public string text { get; set; } = string.Empty;
+		string value = string.Empty;
+		// As in Unity, the field shows its text in its child "Text" (its text component).
+		public string text { get { return value; } set { this.value = value ?? string.Empty; transform.Find("Text").GetComponent<Text>().text = this.value; } }
 		static InputField focused;
 		public bool isFocused { get { return focused == this && !destroyed; } }
 		public void ActivateInputField() { focused = this; }
