@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 public class Host
@@ -54,6 +55,22 @@ public class Host
 				}
 				else if (Fillable(ft) && f.GetValue(mb) == null) f.SetValue(mb, Fresh(ft, f.Name));
 			}
+		}
+		if (mb is menu m) Shop(m);
+	}
+
+	// The shop's product buttons are Codeless IAP buttons: the store's answer reaches OnPurchaseCompleted, or the
+	// interrupted purchase (shop_setup(-2)).
+	static readonly string[] products = { "item100", "item600", "item960", "item1400", "item2000", "item4000" };
+
+	static void Shop(menu m)
+	{
+		for (int i = 0; i < products.Length; i++)
+		{
+			IAPButton b = m.shop_itemBar[i].AddComponent<IAPButton>();
+			b.productId = products[i];
+			b.onPurchaseComplete = m.OnPurchaseCompleted;
+			b.onPurchaseFailed = product => m.shop_setup(-2);
 		}
 	}
 

@@ -126,7 +126,7 @@ public class MenuShopTests
 			string shown = p.Run("press menu_button 2", "wait 60", "press menu_button 121", "wait 2", "show scout_check_bar/sabText",
 				"press menu_button 10", "wait 250", "show serihu_text",
 				"press shop_setup 0", "wait 2", "show shop_select/shop_end/complete",
-				"press shop_setup -2", "wait 2", "show shop_select/shop_end/complete",	// the store's answer: not paid
+				"press PurchaseProduct", "wait 2", "show shop_select/shop_end/complete",	// the product button: the store answers not paid
 				"press shop_setup -3", "wait 2", "show not_touch");
 			Assert.Contains("※ギアが不足しております※", shown);
 			Assert.Contains("show serihu_text: active text=\"いらっしゃいませ！", shown);

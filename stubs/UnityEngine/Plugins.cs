@@ -43,6 +43,21 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition { get; private set; }
 		public string receipt { get; private set; }
 	}
+
+	// The Codeless IAP button: a click asks the store for productId. The store stand-in takes no payment, so it always
+	// answers onPurchaseFailed; nothing here raises onPurchaseComplete.
+	public class IAPButton : MonoBehaviour
+	{
+		public string productId;
+		public System.Action<Product> onPurchaseComplete;
+		public System.Action<Product> onPurchaseFailed;
+
+		public void PurchaseProduct()
+		{
+			Console.WriteLine("store: " + productId + " not paid");
+			if (onPurchaseFailed != null) onPurchaseFailed(new Product(new ProductDefinition(productId), null));
+		}
+	}
 }
 
 namespace UnityEngine.Purchasing.MiniJSON
