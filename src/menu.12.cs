@@ -889,14 +889,23 @@ public partial class menu : MonoBehaviour {
 				first_check = int.Parse (checkStr.Substring (12)) > 0 ? 1 : 0;
 			}
 
-			// ライフタイマー life_timer:ライフ,次の回復までの秒数
-			if (checkStr.StartsWith ("life_timer:")) {
-				string[] sp = checkStr.Substring (11).Split (',');
+			// ライフタイマー life_timer:ライフ,次の回復までの秒数:回復記録R1@…@R5:サーバー時刻 (player_time_check:も同じ形)
+			if (checkStr.StartsWith ("life_timer:") || checkStr.StartsWith ("player_time_check:")) {
+				string[] tp = checkStr.Split (':');
+				string[] sp = tp [1].Split (',');
 				player_life = int.Parse (sp [0]);
 				time_remaining = int.Parse (sp [1]);
 				protection_time_access = (int)GetUnixTime (DateTime.Now);
 				get_accessTimes = -1;
 				backImageTop.transform.Find ("life/life_num").GetComponent<Image> ().sprite = num_images_s [player_life];
+				//ライフ時間 回復記録・受信時のサーバー時刻と端末時刻・次に回復する記録(回復時刻は昇順)
+				getlife_set = tp [2];
+				getphp_time = int.Parse (tp [3]);
+				aout_time_access = protection_time_access;
+				for (kaihuku_num = 0; kaihuku_num < 4 && getlife_set.Split ('@') [kaihuku_num].Split (',') [2] == string.Empty; kaihuku_num++) {
+				}
+				return_flag = false;
+				getLife_flag = true;
 			}
 
 			// ライフ回復 life_protection:ライフ,ギア

@@ -9,12 +9,12 @@ using Xunit;
 public class MenuJobsTests
 {
 	// What the server stand-in answers for this player now.
-	static string Ask(Play p, string name)
+	static string Ask(Play p, string name, string more = "")
 	{
 		using (WebClient c = new WebClient())
 		{
 			c.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-			return c.UploadString("http://127.0.0.1:" + p.port + "/setup/returns/" + name, "uuid=" + start.gameids);
+			return c.UploadString("http://127.0.0.1:" + p.port + "/setup/returns/" + name, "uuid=" + start.gameids + more);
 		}
 	}
 
@@ -144,6 +144,29 @@ public class MenuJobsTests
 			Assert.Equal("player_data:ナナシ," + menu.player_item + "," + (before - 800) + ",5,1,1", Ask(p, "player_data_check.php"));
 			Assert.Contains("life_recovery: inactive", p.Run("press life_setCancel", "show life_recovery"));
 			Assert.Equal(4, m.menu_switch_num);
+		}
+	}
+
+	// A game lost 1799 s ago (its life comes back in a second) and one lost now: the open menu asks
+	// player_time_check.php when the first recovery passes, shows the life back and counts down to the next.
+	[Fact]
+	public void LifeComesBackWhileTheMenuIsOpen()
+	{
+		using (Play p = new Play())
+		{
+			menu m = p.ToHome();
+			Ask(p, "time_stamp.php", "&time_stamp=" + (menu.GetUnixTime(DateTime.Now) - 1799));
+			menu.player_life--;
+			LoseLife(p);
+			Assert.Contains("life_num: active image=stage_n_3.png", p.Run("press menu_button 55", "wait 5", "show backImageTop/life/life_num"));
+			for (DateTime until = DateTime.Now.AddSeconds(4); menu.player_life < 4 && DateTime.Now < until; ) p.Run("wait 10");
+			string shown = p.Run("wait 5", "show backImageTop/life/life_num", "show life_recovery/set_timer/num_2", "show life_recovery/set_timer/num_1");
+			Assert.Contains("life_num: active image=stage_n_4.png", shown);
+			Assert.Contains("num_2: active image=n_2.png", shown);	// 29 minutes to the next life
+			Assert.Contains("num_1: active image=n_9.png", shown);
+			Assert.Single(Regex.Matches(p.log.ToString(), "request: POST [^ ]*player_time_check.php"));
+			Assert.Contains("player_data:ナナシ," + menu.player_item + "," + menu.player_coin + ",4,", Ask(p, "player_data_check.php"));
+			Assert.Equal(55, m.menu_switch_num);
 		}
 	}
 

@@ -13,6 +13,7 @@
 //                           |   stamps ascending; NOW = posted time_stamp; one life comes back every LifeSeconds)
 //  chara_datas_save.php     | chara_save:          (the charaD record replaces the owned record with the same id)
 //  continue.php             | continue:COINS after taking gia, or not_continue:COINS
+//  item_use.php             | item_go:HAMMER after taking one hammer, or not_item:0 with none left
 //  gameend_gia2.php         | get_gia:COINS        (adds getcoin; stores charaD; getItem_set "id,amount@…" adds to items 1..9)
 //  ranking.php              | ranking:LIST:0:ME  LIST = rank@name@score@charaId&… (top 10 of stage_id), ME = newRank@0@oldRank@score
 //  get_login.php            | get_login:TYPE,NUM once a day (1 coins, 2 item(hammer), 3 CP, 4 ticket; credited), else get_login:0,0
@@ -21,7 +22,8 @@
 //  emprical_value_oll.php   | emprical_value:LEVEL,NEED,CUMULATIVE@… 200 rows, NEED = 100+20*(LEVEL-1), CUMULATIVE = sum of NEED up to LEVEL
 //  emprical_value_over.php  | emprical_value_over:OVERCOUNT,MAXLEVEL@… 6 rows, MAXLEVEL = 100+20*OVERCOUNT
 //  player_itemList.php      | player_itemList:1,CNT@2,CNT@3,CNT@4,CNT@5,CNT:TICKETS,HAMMER
-//  life_timer.php           | life_timer:LIFE,SECONDS_TO_NEXT_LIFE (0 when full)
+//  life_timer.php           | life_timer:LIFE,SECONDS_TO_NEXT_LIFE (0 when full):R1@R2@R3@R4@R5:NOW  (records as time_stamp.php)
+//  player_time_check.php    | player_time_check:LIFE,SECONDS_TO_NEXT_LIFE:R1@R2@R3@R4@R5:NOW  (the same, NOW = server time)
 //  life_protection.php      | life_protection:5,COINS after taking gia and refilling, or LIFE,COINS unchanged when COINS < gia
 //  get_housyu.php           | get_housyu:COINS after adding setup
 //  scoutn.php               | scout:ID,ISNEW(1/0),COINS,TICKETS (takes mag coins or gatya tickets; a new id is added, an owned one
@@ -30,7 +32,7 @@
 //                           |   non-empty; the RJ256 text is not checked; 4..6 also add hammers 1/1/3 and tickets 0/1/1), GIA 0 otherwise
 //  game_start_check.php     | game_start:LIFE, or game_start_out:
 //  stage_event.php          | stage_event:N   N = the count of current notices (Notices, none unless the host adds some)
-//  push_check, player_name_chenge, chara_datas_select, add_setup, player_time_check,
+//  push_check, player_name_chenge, chara_datas_select, add_setup,
 //  chara_serihu_ollload, load_main_stage_datas | done   (after storing what they post)
 using System;
 using System.Collections.Generic;
@@ -203,6 +205,15 @@ public class GameServer
 	// lives whose recovery stamp has passed come back
 	static void Refresh(Player p, long now) { p.Recover.RemoveAll(t => t <= now); }
 
+	// the five life records "slot,missing(0/1),recoveryStamp or empty", recovery stamps ascending
+	static string Records(Player p)
+	{
+		string[] rec = new string[LifeMax];
+		for (int i = 0; i < LifeMax; i++)
+			rec[i] = (i + 1) + "," + (i < p.Recover.Count ? "1," + p.Recover[i] : "0,");
+		return string.Join("@", rec);
+	}
+
 	static int RecordId(string record)
 	{
 		string digits = new string(record.Split(',')[0].Where(char.IsDigit).ToArray());
@@ -248,10 +259,7 @@ public class GameServer
 			{
 				Refresh(p, stamp);
 				if (p.Life > 0) p.Recover.Add((p.Recover.Count > 0 ? p.Recover[p.Recover.Count - 1] : stamp) + LifeSeconds);
-				string[] rec = new string[LifeMax];
-				for (int i = 0; i < LifeMax; i++)
-					rec[i] = (i + 1) + "," + (i < p.Recover.Count ? "1," + p.Recover[i] : "0,");
-				return "time_stamp:" + string.Join("@", rec) + ":" + stamp;
+				return "time_stamp:" + Records(p) + ":" + stamp;
 			}
 		case "chara_datas_save.php":
 			StoreChara(p, Str(f, "charaD"));
@@ -263,6 +271,10 @@ public class GameServer
 				p.Coins -= gia;
 				return "continue:" + p.Coins;
 			}
+		case "item_use.php":
+			if (p.Hammer <= 0) return "not_item:" + p.Hammer;
+			p.Hammer--;
+			return "item_go:" + p.Hammer;
 		case "gameend_gia2.php":
 			p.Coins += Int(f, "getcoin");
 			StoreChara(p, Str(f, "charaD"));
@@ -327,8 +339,9 @@ public class GameServer
 		case "player_itemList.php":
 			return "player_itemList:" + string.Join("@", Enumerable.Range(1, 5).Select(id => id + "," + p.Items[id])) + ":" + p.Tickets + "," + p.Hammer;
 		case "life_timer.php":
+		case "player_time_check.php":
 			Refresh(p, stamp);
-			return "life_timer:" + p.Life + "," + (p.Recover.Count > 0 ? p.Recover[0] - stamp : 0);
+			return name.Replace(".php", ":") + p.Life + "," + (p.Recover.Count > 0 ? p.Recover[0] - stamp : 0) + ":" + Records(p) + ":" + stamp;
 		case "life_protection.php":
 			{
 				int gia = Int(f, "gia", 800);
@@ -391,9 +404,6 @@ public class GameServer
 		case "add_setup.php":
 			p.TransferId = Str(f, "check_add");
 			p.TransferPass = Str(f, "check_pass");
-			return "done";
-		case "player_time_check.php":
-			Refresh(p, stamp);
 			return "done";
 		case "stage_event.php":
 			return "stage_event:" + Notices.Count;
