@@ -950,6 +950,21 @@ public partial class puzzle_main : MonoBehaviour {
 				}
 			}
 
+			//ポケットに着いたアイテムの回収
+			// As in panel_obj_movement, an item piece (colour above 10) that ends on a pocket cell
+			// is removed there; the next pass fills the cell.
+			for(int x = MAIN_MOVE_MIN_X; x < MAX_X; x++){
+				for(int y = MAIN_MOVE_MIN_Y; y < MAX_Y; y++){
+					if(stage_item_shoot[x,y] == 1 && panelToDrawable[x,y] > 0 && panelToColor[x,y] > 10){
+						itemPanelDels = true;
+						del_item_check[x,y] = 1;
+						new_panel_del(x,y);
+						del_item_check[x,y] = 0;
+						key_f = true;
+					}
+				}
+			}
+
 			loop_count++;
 			if(loop_count > MAX_Y){
 				break;

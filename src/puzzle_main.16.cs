@@ -780,6 +780,7 @@ public partial class puzzle_main : MonoBehaviour {
                     }
                 }
             }
+            setScore_check();
             if (conbo_finish == false)
             {
                 // The big-combo reaction plays once per conbo_finish cycle, at 7 or more groups,

@@ -98,6 +98,7 @@ public partial class puzzle_main : MonoBehaviour {
 				}
 			}
 		}
+		setScore_check ();
 		// The special piece passes run from strongest to weakest: line of 5 (4), cross of two
 		// lines (5), line of 4 (3 or 2), square (1). Each pass writes only where the group still
 		// holds 0, so the first pass to claim a group wins. Reordering these loops changes which

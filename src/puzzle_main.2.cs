@@ -1767,6 +1767,7 @@ public partial class puzzle_main : MonoBehaviour
                     break;
                 case 11:
                     conbo_finish = false;
+                    setScore_check();
 
                     if(panel_deleffect_flag == false && shake_flag == false && painting_flag == false && shot_flag == false)
                     {
@@ -2625,7 +2626,7 @@ public partial class puzzle_main : MonoBehaviour
                     }
                     StartCoroutine(HttpPost(backup_url[7], rankData));
                     clear_setnum = 9;
-                    clear_settime = 0;
+                    clear_settime = -1;//この後の clear_settime++ で0から
                 }
             }
             tap_time += Time.deltaTime;
@@ -3143,12 +3144,30 @@ public partial class puzzle_main : MonoBehaviour
                     checks = panelToDrawable[x, y];
 
                     GameObject hani = skill_hani2;
-                    if (skill_type == 5)
+                    if (skill_type == 5 && switchcount == 122)
                     {
                         hani = skill_hani1;
                     }
                     hani.transform.localPosition = new Vector3(Panel_setting.transform.localPosition.x + setPanelPos[x], Panel_setting.transform.localPosition.y + setPanelPos[y], 0f);
                     hani.SetActive(true);
+
+                    if (switchcount == 223)
+                    {
+                        //ハンマー使用を送信（item_go: でハンマー演出224へ、not_item: で戻る）
+                        switchcount = 424;
+                        Dictionary<string, string> post_header = new Dictionary<string, string>();
+                        post_header.Add("uuid", start.gameids);
+                        post_header.Add("item", "1");
+                        if (debug == 0)
+                        {
+                            StartCoroutine(HttpPost("http://game-server.example/setup/returns/item_use.php", post_header));
+                        }
+                        else
+                        {
+                            switchcount = 224;
+                            skill_wait_time = 0;
+                        }
+                    }
                 }
             }
             tap_time += Time.deltaTime;
@@ -3156,6 +3175,40 @@ public partial class puzzle_main : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             tap_time = 0;
+        }
+    }
+
+    /// <summary>
+    /// The item button (ItemShot) while idle: the hammer dialog Item_check with the count before
+    /// and after one use.
+    /// </summary>
+    public void item_shot_set()
+    {
+        if (switchcount == 2)
+        {
+            control_panel_reset(1);
+            Item_check.transform.Find("item_countcheck").GetComponent<Text>().text = "" + menu.player_item + "　→　" + (menu.player_item - 1);
+            Item_check.SetActive(true);
+            switchcount = 222;
+        }
+    }
+
+    /// <summary>
+    /// The Item_on (1) / Item_off (2) buttons of Item_check. Yes chooses the panel (223), No
+    /// returns to play.
+    /// </summary>
+    public void item_select(int selects)
+    {
+        if (switchcount == 222)
+        {
+            Item_check.SetActive(false);
+            tap_time = 0;
+            panel_tap_count = 0;
+            switchcount = 2;
+            if (selects == 1)
+            {
+                switchcount = 223;
+            }
         }
     }
 }

@@ -84,7 +84,7 @@ public partial class puzzle_main : MonoBehaviour
 	public GameObject	skill_ok, skill_p_tap, stage_image, stage_numbers, stage_target_menu, topImage;
 
 	//シーンで設定する参照 Sprite
-	public Sprite[] coins = new Sprite[1];
+	public Sprite[] coins = new Sprite[5];	//金貨の描画 get_gia_imgC 0〜4
 	public Sprite	b_image1, b_image2, b_image3, b_image4, b_image6, b_image7, backp_1, backp_2, backPanelImg1;
 	public Sprite	backPanelImg2, block_image1, block_image1_2, block_image1_3, block_image3, block_image4, block_image5;
 	public Sprite	block_image6, breakImage1, breakImage2, go_img, menu_off, menu_on, not_image, obs_image1, rankImage1;
@@ -386,6 +386,7 @@ public partial class puzzle_main : MonoBehaviour
 	private int obstacle_damage = 1;
 	private int powrE_count = 1;
 	private int start_sesson = 1;
+	private bool continue_flag = true;//ゲームオーバーの「はい・いいえ」を受け付ける
 	private int	add_setcount, back_conbo_num, back_delcount, back_player_g, BGM_chenge, bgm_wait_time, box_xNum;
 	private int	box_yNum, c_shadow_anime_movetime, chain_count, chara_anime_movetime, chara_anime_sesshon;
 	private int	chara_attribute, chara_back_anime_sesshon, chara_exp, chara_over_count, chara_requirement, chara_type;
@@ -414,7 +415,7 @@ public partial class puzzle_main : MonoBehaviour
 	private string	checks_amount, checks_moveline, checks_section, database_E_text, getItem_set, setup_data_box;
 	private string	shafl_check_nums, skill_detailed;
 	private bool	color_bom_acthion, color_bom_flag, color_bom_oll_flag, color_flag, color_move_check, conbo_finish;
-	private bool	conbo_flag, continue_flag, control_setup, copulation_moveFlag, del_fallcheck, del_time_lag_flag;
+	private bool	conbo_flag, control_setup, copulation_moveFlag, del_fallcheck, del_time_lag_flag;
 	private bool	delkey_check, ef_FallCheck, enemy_action, erosio_check, erosio_emaining, exp_flag, FallCheck;
 	private bool	falling_flag, farst_flag, flick_flag, gameclear_flag, gameover_moveout, get_gia_flag, getcoin_check;
 	private bool	give_up_flag, impulse_check_flag, item_flag, item_shoot_flag, itemPanelDels, last_count_flag, life_out;
@@ -747,6 +748,8 @@ public partial class puzzle_main : MonoBehaviour
 				{
 
 					url_start[6] = false;
+					skill_hani2.SetActive(false);
+					switchcount = 2;
 
 				}
 				if (www.text.StartsWith("life_check:"))
@@ -777,6 +780,9 @@ public partial class puzzle_main : MonoBehaviour
 				{
 					switchcount=224;
 					skill_wait_time=0;
+					skill_hani2.SetActive(false);
+					menu.player_item = int.Parse(www.text.Split(':')[1]);
+					ItemShot.transform.Find("Text").GetComponent<Text>().text = "×" + menu.player_item;
 				}
 				if (www.text.StartsWith("item_save:"))
 				{

@@ -474,6 +474,18 @@ public partial class puzzle_main : MonoBehaviour
 					
 			break;
 		case 13:
+			// ライフが無いので再挑戦できない：40フレーム後（「はい」なら即）に8のライフ切れの処理（保存して退出）へ
+			gameover_settime++;
+			if (gameover_settime > 40) {
+				gameover_setnum = 8;
+				gameover_settime = 142 + 11;
+			}
+			break;
+		case 66:
+			// コンティニューできなかった（not_continue:）：断った時と同じくライフの処理へ
+			continue_bar.SetActive (false);
+			gameover_setnum = 8;
+			gameover_settime = 0;
 			break;
 		case 9:
 			if (gameover_settime < 60) {

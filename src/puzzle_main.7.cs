@@ -421,7 +421,7 @@ public partial class puzzle_main : MonoBehaviour {
 					backup_name [3,0] = "uuid";
 					backup_stetas [3,0] = start.gameids;
 					backup_name [3,1] = "getcoin";
-					backup_stetas [3,1] = "" + send_urlA;
+					backup_stetas [3,1] = "" + (getcoin+get_gia_total);
 					url_start [3] = true;
 
 					getcoin_check = true;

@@ -152,6 +152,10 @@ public partial class puzzle_main : MonoBehaviour {
 				string[] sptB = new string[4]; //文字列入れ
 				for (int i = 1; i < 6; i++) {
 					GameObject set_rank = set_mask.transform.Find ("set_rank" + i).gameObject;
+					if (rank_s > sptA.Length) { //ランキングが5人に満たない
+						set_rank.SetActive (false);
+						continue;
+					}
 
 					// Each of the five visible slots reads the entry at index rank_s-1 of the
 					// '&'-separated list, so rank_s is 1-based and rises by one per slot. Fields
@@ -235,7 +239,7 @@ public partial class puzzle_main : MonoBehaviour {
 				// If no slot matched the player's rank, the player's row is drawn as a sixth row
 				// below the five, using the entry at rank_s-1 after the loop, which is the next
 				// entry after the window.
-				if (check == false) {
+				if (check == false && rank_s <= sptA.Length) {
 					GameObject set_rank = set_mask.transform.Find ("set_rank_main").gameObject;
 					set_rank.SetActive (true);
 					check = true;

@@ -15,12 +15,12 @@ public class Play : IDisposable
 	public readonly int port = FreePort();
 	public GameServer server;
 	// Everything the game and the engine printed, kept from the test's output.
-	public readonly StringWriter log = new StringWriter();
+	public readonly StringWriter log = new Log();
 	readonly TextWriter console = Console.Out;
 
 	public Play(bool withServer = true)
 	{
-		Console.SetOut(log);
+		Console.SetOut(TextWriter.Synchronized(log));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA", dir);
 		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
@@ -95,4 +95,13 @@ public class Play : IDisposable
 		EngineHost.Reset();
 		try { Directory.Delete(dir, true); } catch (IOException) { }
 	}
+}
+
+// The game's, the engine's and the server's threads all print, so reads and writes take the same lock.
+class Log : StringWriter
+{
+	public override void Write(char value) { lock (this) base.Write(value); }
+	public override void Write(string value) { lock (this) base.Write(value); }
+	public override void Write(char[] buffer, int index, int count) { lock (this) base.Write(buffer, index, count); }
+	public override string ToString() { lock (this) return base.ToString(); }
 }

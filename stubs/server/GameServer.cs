@@ -11,10 +11,11 @@
 //  game_start_life.php      | start_life:LIFE, or start_out: with no life
 //  time_stamp.php           | time_stamp:R1@R2@R3@R4@R5:NOW  (one life taken; Ri = slot,missing(0/1),recoveryStamp or empty;
 //                           |   stamps ascending; NOW = posted time_stamp; one life comes back every LifeSeconds)
-//  chara_datas_save.php     | chara_save:          (the charaD record replaces the owned record with the same id)
+//  chara_datas_save.php     | chara_save:          (the charaD record replaces the owned record with the same id; its
+//                           |   level is raised to what its cumulative experience reaches, as in emprical_value_oll)
 //  continue.php             | continue:COINS after taking gia, or not_continue:COINS
 //  item_use.php             | item_go:HAMMER after taking one hammer, or not_item:0 with none left
-//  gameend_gia2.php         | get_gia:COINS        (adds getcoin; stores charaD; getItem_set "id,amount@…" adds to items 1..9)
+//  gameend_gia2.php         | get_gia:COINS        (adds getcoin; stores charaD as above; getItem_set "id,amount@…" adds to items 1..9)
 //  ranking.php              | ranking:LIST:0:ME  LIST = rank@name@score@charaId&… (top 10 of stage_id), ME = newRank@0@oldRank@score
 //  get_login.php            | get_login:TYPE,NUM once a day (1 coins, 2 item(hammer), 3 CP, 4 ticket; credited), else get_login:0,0
 //  player_data_check.php    | player_data:NAME,ITEM,COINS,LIFE,PUSH,LEADER   (start.player_datas layout; ITEM = hammer count)
@@ -225,6 +226,15 @@ public class GameServer
 	{
 		int id = RecordId(charaD);
 		if (id < 0) return;
+		// the level follows the cumulative experience (emprical_value_oll: level L is passed at 100L+10L(L-1))
+		string[] a = charaD.Split(',');
+		int level, exp;
+		if (a.Length > 4 && int.TryParse(a[3], out level) && int.TryParse(a[4], out exp))
+		{
+			while (level < 200 && exp >= 100 * level + 10 * level * (level - 1)) level++;
+			a[3] = "" + level;
+			charaD = string.Join(",", a);
+		}
 		int at = p.Chara.FindIndex(r => RecordId(r) == id);
 		if (at >= 0) p.Chara[at] = charaD; else p.Chara.Add(charaD);
 	}
