@@ -48,15 +48,7 @@ public class date_get : MonoBehaviour {
 			for (int i = 1; i < cnt + 1; i++) {
 				string[] ad_d = (d ["sets" + i] as string).Split ('&');
 				int id = int.Parse (ad_d [0]);
-				string num = string.Empty;
-				if (id >= 100) {
-					num = string.Empty + id;
-				} else if (id >= 10) {
-					num = "0" + id;
-				} else if (id > 0) {
-					num = "00" + id;
-				}
-				assetBundleCharaS [id] = AssetBundle.LoadFromFile (path + "chara_" + num);
+				assetBundleCharaS [id] = AssetBundle.LoadFromFile (path + "chara_" + start.nums3 (id));
 			}
 		}
 

@@ -180,7 +180,7 @@ public class start : MonoBehaviour {
 	}
 
 	//3桁の番号 (download_setと同じ 0以下は空)
-	static string nums3 (int num) {
+	public static string nums3 (int num) {
 		if (num >= 100) {
 			return string.Empty + num;
 		} else if (num >= 10) {

@@ -3,10 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class BoardTests
 {
@@ -29,60 +29,11 @@ public class BoardTests
 		return s;
 	}
 
-	static object Get(object o, string name)
-	{
-		return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-	}
-
-	static int State(puzzle_main pm) { return (int)Get(pm, "switchcount"); }
-
-	// Screen point of cell (x, y)'s centre (x left to right, y bottom up).
-	static string At(int x, int y)
-	{
-		return (86.4 + 113.4 * x).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (712.2 + 113.4 * y).ToString(System.Globalization.CultureInfo.InvariantCulture);
-	}
-
-	// Home → stage select → plate n (the stages before it cleared) → start; the engine's Random seeded; the intro
-	// tapped through until the board is idle (2).
-	static puzzle_main Enter(Play p, int n, int seed)
-	{
-		p.ToHome();
-		menu.stage_clear_number = n - 1;
-		menu.stage_clear_situation = n - 1;
-		p.Run("press menu_button 1", "wait 150");
-		// Objects of other menu screens (the scout gear, the character list panels) that the host leaves at the screen
-		// centre, outside their hidden screens, take the taps on plates 7 and up; the scene keeps them out of stage
-		// select, so here they are put away.
-		string[] tap = StageTests.Plate(n).Split(' ');
-		Ray ray = ((Camera)Get(Play.Script<menu>(), "Main_Camera")).ScreenPointToRay(new Vector3(float.Parse(tap[1]), float.Parse(tap[2]), 0));
-		RaycastHit hit;
-		for (int i = 0; i < 50 && Physics.Raycast(ray, out hit, 100f) && hit.collider.gameObject.name != "stage_plateM" + n; i++) hit.collider.gameObject.SetActive(false);
-		p.Run(StageTests.Plate(n), "wait 5");
-		Assert.Equal(n, menu.stage_select_num);
-		typeof(UnityEngine.Random).GetField("rng", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new System.Random(seed));
-		p.Run("press menu_button 5", "wait 200");
-		puzzle_main pm = Play.Script<puzzle_main>();
-		Assert.NotNull(pm);
-		for (int i = 0; i < 100 && !(State(pm) == 1 && (int)Get(pm, "start_sesson") == 3 && !(bool)Get(pm, "enemy_action") && !(bool)Get(pm, "player_chara_anime")); i++) p.host.Run("wait 5");
-		p.Run("tap 540 960");
-		for (int i = 0; i < 100 && State(pm) != 2; i++) p.host.Run("wait 5");
-		Assert.Equal(2, State(pm));
-		return pm;
-	}
-
-	// One flick from cell a to its neighbour b; frames run until the board is idle again. The states passed are returned.
+	// A flick (Play.Flick); Cleared is taken as the fall starts (30).
 	static List<int> Flick(Play p, puzzle_main pm, int ax, int ay, int bx, int by)
 	{
-		List<int> states = new List<int>();
 		Cleared = null;
-		p.Run("drag " + At(ax, ay) + " " + At(bx, by));
-		for (int i = 0; i < 600 && (State(pm) != 2 || i < 2); i++)
-		{
-			p.host.Run("wait 1");
-			if (states.Count == 0 || states[states.Count - 1] != State(pm)) states.Add(State(pm));
-			if (Cleared == null && State(pm) == 30) Cleared = Empty(pm);
-		}
-		return states;
+		return p.Flick(pm, ax, ay, bx, by, s => { if (Cleared == null && s == 30) Cleared = Empty(pm); });
 	}
 
 	// The colours, top row first.
@@ -105,7 +56,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 4, 1);
+			puzzle_main pm = p.Begin(p.Enter(4, 1));
 			int[,] ob = Ints(pm, "obstacle_panel"), st = Ints(pm, "obstacle_strength"), c = Ints(pm, "panelToColor"), d = Ints(pm, "panelToDrawable");
 			// Stage 4: 15 flicks; goals: 2 stones, the back panels, 1 lava.
 			Assert.Equal(15, (int)Get(pm, "flick_count"));
@@ -174,7 +125,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 5, 2);
+			puzzle_main pm = p.Begin(p.Enter(5, 2));
 			int[,] c = Ints(pm, "panelToColor");
 			string start = Board(pm);
 			// A swap that makes nothing goes back and costs nothing.
@@ -209,7 +160,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 6, 1);
+			puzzle_main pm = p.Begin(p.Enter(6, 1));
 			int[,] ob = Ints(pm, "obstacle_panel"), c = Ints(pm, "panelToColor");
 			// Stage 6: holes at (2,4) and (6,4); a warp takes column 6 from (6,5) past the hole to (6,3).
 			Assert.Equal(1, ob[2, 4]);
@@ -278,7 +229,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 7, 1);
+			puzzle_main pm = p.Begin(p.Enter(7, 1));
 			// Vertical 4 in column 0 → special 2 (120).
 			Flick(p, pm, 1, 2, 0, 2);
 			Assert.Equal(new[] { "2@0,0" }, Specials(pm));
@@ -306,7 +257,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 8, 1);
+			puzzle_main pm = p.Begin(p.Enter(8, 1));
 			// Stage 8 places specials 2 (1,1), 3 (7,3), 5 (4,5), 1 (0,8), 4 (8,8); no other move stands.
 			Assert.Equal(new[] { "2@1,1", "3@7,3", "5@4,5", "1@0,8", "4@8,8" }, Specials(pm));
 			// 5 flicked to (5,5): the 3x3 around it, 9 × 60.
@@ -342,7 +293,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 9, 1);
+			puzzle_main pm = p.Begin(p.Enter(9, 1));
 			Assert.Equal(new[] { "2@1,1", "5@6,1", "2@3,5", "3@4,5" }, Specials(pm));
 			// 2 flicked to (2,1) clears row 1, which hits the 5 at (6,1): its 3x3 goes too.
 			Flick(p, pm, 1, 1, 2, 1);
@@ -365,7 +316,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 10, 1);
+			puzzle_main pm = p.Begin(p.Enter(10, 1));
 			int[,] ob = Ints(pm, "obstacle_panel"), st = Ints(pm, "obstacle_strength"), c = Ints(pm, "panelToColor");
 			Text goal = ((Text[])Get(pm, "target_text"))[0];
 			// Stage 10: stones (0,0) strength 1 and (1,0) strength 2 over colours 1 and 2, a gem (2,0), a key (5,0), a
@@ -385,7 +336,7 @@ public class BoardTests
 			Flick(p, pm, 6, 2, 6, 1);
 			Assert.Equal(Marks(4, 1, 5, 1, 6, 1, 5, 0), Cleared);
 			Assert.Equal(0, ob[5, 0]);
-			for (int i = 0; i < 100 && ob[8, 8] != 0; i++) p.host.Run("wait 1");
+			p.Until(() => ob[8, 8] == 0, 100);
 			Assert.Equal(0, ob[8, 8]);
 			Assert.Equal(5, c[8, 8]);
 			Assert.Equal(2, State(pm));
@@ -405,7 +356,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 11, 1);
+			puzzle_main pm = p.Begin(p.Enter(11, 1));
 			int[,] ob = Ints(pm, "obstacle_panel"), paint = Ints(pm, "painting_panel"), c = Ints(pm, "panelToColor");
 			Text[] goals = (Text[])Get(pm, "target_text");
 			// Stage 11: lava at (1,2) and (4,6); a painted back panel at (0,1); a treasure (gear ×100) at (7,1) over the
@@ -429,7 +380,7 @@ public class BoardTests
 			Assert.Equal(2, Count(ob, 3));
 			Assert.True(ob[3, 6] == 3 || ob[5, 6] == 3 || ob[4, 5] == 3 || ob[4, 7] == 3);
 			Assert.Equal("0,100@", Get(pm, "getItem_set"));
-			for (int i = 0; i < 100 && Count(c, 61) == 0 && (int)Get(pm, "takara_drop_count") > 0; i++) p.host.Run("wait 1");
+			p.Until(() => Count(c, 61) > 0 || (int)Get(pm, "takara_drop_count") <= 0, 100);
 			Assert.Equal(100f, (float)Get(pm, "takara_gia_num"));
 			Assert.Equal(0, Count(c, 61));
 			Assert.Equal(2, State(pm));
@@ -453,7 +404,7 @@ public class BoardTests
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = Enter(p, 12, 1);
+			puzzle_main pm = p.Begin(p.Enter(12, 1));
 			int[,] c = Ints(pm, "panelToColor"), ob = Ints(pm, "obstacle_panel");
 			// Stage 12: only (0,8) (1,8) (2,8) and (1,7) below the middle are open, lava at (1,6) under them. The one
 			// move: (1,7) up.

@@ -1,22 +1,15 @@
 using System;
-using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
+using static Play;
 
 public class MenuJobsTests
 {
 	// What the server stand-in answers for this player now.
-	static string Ask(Play p, string name, string more = "")
-	{
-		using (WebClient c = new WebClient())
-		{
-			c.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-			return c.UploadString("http://127.0.0.1:" + p.port + "/setup/returns/" + name, "uuid=" + start.gameids + more);
-		}
-	}
+	static string Ask(Play p, string name, string more = "") { return p.Post(name, "uuid=" + start.gameids + more); }
 
 	static int ServerCoins(Play p) { return int.Parse(Ask(p, "player_data_check.php").Split(',')[2]); }
 
@@ -275,26 +268,11 @@ public class MenuJobsTests
 			string shown = p.Run("type pass1234", "press setting_setOK", "wait 2");
 			Assert.Equal(571, m.menu_switchcount);
 			string posted = Uri.UnescapeDataString(Regex.Match(shown, @"add_setup\.php \S*check_pass=(\S+)").Groups[1].Value);
-			Assert.Equal("pass1234", Rj256Decrypt(posted));
+			Assert.Equal("pass1234", Rj256Decrypt("REPLACE_WITH_32_CHAR_SECRET_KEY!", "REPLACE_WITH_32_CHAR_SECRET_IV!!", posted));
 			Assert.Contains("log: 登録しました！", shown);	// the server's done
 			p.Run("press setting_back");
 			Assert.Equal(57, m.menu_switchcount);
 			Assert.Contains("設定したパスワードは保管してください", p.Run("press setting_setchenge", "show setting_setup/setup_text"));
-		}
-	}
-
-	static string Rj256Decrypt(string base64)
-	{
-		using (System.Security.Cryptography.RijndaelManaged r = new System.Security.Cryptography.RijndaelManaged())
-		{
-			r.Padding = System.Security.Cryptography.PaddingMode.Zeros;
-			r.Mode = System.Security.Cryptography.CipherMode.CBC;
-			r.KeySize = 256;
-			r.BlockSize = 256;
-			byte[] data = Convert.FromBase64String(base64);
-			byte[] plain = r.CreateDecryptor(System.Text.Encoding.UTF8.GetBytes("REPLACE_WITH_32_CHAR_SECRET_KEY!"),
-				System.Text.Encoding.UTF8.GetBytes("REPLACE_WITH_32_CHAR_SECRET_IV!!")).TransformFinalBlock(data, 0, data.Length);
-			return System.Text.Encoding.UTF8.GetString(plain).TrimEnd('\0');
 		}
 	}
 

@@ -1,12 +1,9 @@
 // Jobs 12-14 of the menu: character list and picture book, scout, shop and purchase.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Play;
 
 public class MenuShopTests
 {
@@ -15,26 +12,7 @@ public class MenuShopTests
 	static void Returning(Play p, string uuid)
 	{
 		JsonSerializer.Save(new Dictionary<string, object> { { "gameids", uuid } }, "gameids");
-		Post(p, "get_login.php", "uuid=" + uuid);
-	}
-
-	// What the server answers to one of the game's requests.
-	static string Post(Play p, string name, string body)
-	{
-		using (WebClient c = new WebClient())
-		{
-			c.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-			return c.UploadString("http://127.0.0.1:" + p.port + "/setup/returns/" + name, body);
-		}
-	}
-
-	// The receipt as the server reads it: RJ256 (Rijndael, 256-bit block, CBC, zero padding) with the game's key.
-	static string Decrypt(string posted)
-	{
-		RijndaelManaged r = new RijndaelManaged { Padding = PaddingMode.Zeros, Mode = CipherMode.CBC, KeySize = 256, BlockSize = 256 };
-		byte[] data = Convert.FromBase64String(Uri.UnescapeDataString(posted));
-		ICryptoTransform t = r.CreateDecryptor(Encoding.UTF8.GetBytes("REPLACE_WITH_32_CHAR_RJ256_KEY__"), Encoding.UTF8.GetBytes("REPLACE_WITH_32_CHAR_RJ256_IV___"));
-		return Encoding.UTF8.GetString(t.TransformFinalBlock(data, 0, data.Length)).TrimEnd('\0');
+		p.Post("get_login.php", "uuid=" + uuid);
 	}
 
 	[Fact]
@@ -43,7 +21,7 @@ public class MenuShopTests
 		using (Play p = new Play())
 		{
 			Returning(p, "player-a");
-			Post(p, "chara_datas_save.php", "uuid=player-a&charaD=3,150,0,12,500,0,0,");	// a stage left character 3 at level 12
+			p.Post("chara_datas_save.php", "uuid=player-a&charaD=3,150,0,12,500,0,0,");	// a stage left character 3 at level 12
 			p.ToHome();
 			string shown = p.Run("press menu_button 4", "wait 30", "press chara_select_button 3", "wait 2",
 				"show picbook_elaborated/standing/chara_name", "show picbook_elaborated/lv_setnum/num_2", "show picbook_elaborated/lv_setnum/num_1",
@@ -53,7 +31,7 @@ public class MenuShopTests
 			Assert.Contains("num_1: active image=stage_n_2.png", shown);
 			Assert.Contains("chara_datas_select.php uuid=player-a&player_chara=3", shown);
 			Assert.Contains("show chara_data: active image=chara_003_01.png", shown);
-			Assert.EndsWith(",3", Post(p, "player_data_check.php", "uuid=player-a"));
+			Assert.EndsWith(",3", p.Post("player_data_check.php", "uuid=player-a"));
 		}
 	}
 
@@ -68,7 +46,7 @@ public class MenuShopTests
 			for (int i = 1; i <= 20; i++) db.Add("sets" + i, i + "&キャラ" + i + "&" + ((i - 1) % 5 + 1) + "&120&0,2,1,0,1&0,2,3,0,3&0,2,3,0,3&120&a&b&c");
 			JsonSerializer.Save(db, "setdata_cgc");
 			Returning(p, "player-b");
-			Post(p, "chara_datas_save.php", "uuid=player-b&charaD=17,120,0,25,3000,0,2,");
+			p.Post("chara_datas_save.php", "uuid=player-b&charaD=17,120,0,25,3000,0,2,");
 			p.ToHome();
 			string shown = p.Run("press menu_button 50", "wait 30", "press setting_select 9", "wait 2",
 				"show picbook_setting/mask_set/back_list1/chara_list1/names", "show picbook_setting/mask_set/back_list1/chara_list2/names",
@@ -98,7 +76,7 @@ public class MenuShopTests
 			Returning(p, "player-c");
 			p.ToHome();
 			menu.player_coin += 3000;	// a cleared stage's gears, as the puzzle adds and reports them
-			Post(p, "gameend_gia2.php", "uuid=player-c&getcoin=3000");
+			p.Post("gameend_gia2.php", "uuid=player-c&getcoin=3000");
 			string shown = p.Run("press menu_button 2", "wait 60", "press menu_button 121", "wait 2", "press menu_button 141", "wait 130",
 				"press scout_tap", "wait 200", "show scout_setting/bottom_waku/chara_name", "show scout_setting/chara_img",
 				"press scout_tap", "wait 100");
@@ -108,7 +86,7 @@ public class MenuShopTests
 			string[] names = { "", "刀子", "雷太", "火花", "水音", "風子" };
 			Assert.Contains("chara_name: active text=\"" + names[id] + "\"", shown);
 			Assert.Contains("chara_img: active image=chara_00" + id + "_01.png", shown);
-			Assert.Matches("[:@]" + id + ",", Post(p, "chara_datas.php", "uuid=player-c"));	// owned on the server
+			Assert.Matches("[:@]" + id + ",", p.Post("chara_datas.php", "uuid=player-c"));	// owned on the server
 			Assert.Equal(int.Parse(drawn.Groups[2].Value), menu.player_coin);	// the gears the server has left
 			Assert.Equal(200, Play.Script<menu>().menu_switchcount);	// back on the scout screen
 		}
@@ -122,7 +100,7 @@ public class MenuShopTests
 			Returning(p, "player-d");
 			p.ToHome();
 			int coins = menu.player_coin;	// under 5000: the new player's 2000 and at most a day's bonus
-			string server = Post(p, "player_data_check.php", "uuid=player-d");
+			string server = p.Post("player_data_check.php", "uuid=player-d");
 			string shown = p.Run("press menu_button 2", "wait 60", "press menu_button 121", "wait 2", "show scout_check_bar/sabText",
 				"press menu_button 10", "wait 250", "show serihu_text",
 				"press shop_setup 0", "wait 2", "show shop_select/shop_end/complete",
@@ -137,7 +115,7 @@ public class MenuShopTests
 			Assert.DoesNotContain("shop_return", shown);
 			Assert.Equal(31, Play.Script<menu>().menu_switchcount);	// the shop, open to touch again
 			Assert.Equal(coins, menu.player_coin);
-			Assert.Equal(server, Post(p, "player_data_check.php", "uuid=player-d"));
+			Assert.Equal(server, p.Post("player_data_check.php", "uuid=player-d"));
 		}
 	}
 
@@ -149,7 +127,7 @@ public class MenuShopTests
 			Returning(p, "player-e");
 			menu m = p.ToHome();
 			int coins = menu.player_coin;
-			int serverCoins = int.Parse(Post(p, "player_data_check.php", "uuid=player-e").Split(',')[2]);
+			int serverCoins = int.Parse(p.Post("player_data_check.php", "uuid=player-e").Split(',')[2]);
 			p.Run("press menu_button 3", "wait 30", "press shop_setup 0", "wait 2");
 			// the Codeless IAP button's callback, with a paid Google Play purchase the test makes itself
 			string payload = "{\"json\":\"{\\\"orderId\\\":\\\"GPA.1\\\",\\\"productId\\\":\\\"item2000\\\"}\",\"signature\":\"c2lnbg==\"}";
@@ -159,14 +137,14 @@ public class MenuShopTests
 			string shown = p.Run("wait 5", "show shop_select/shop_end/complete", "show shop_select/shop_end/elaborated", "press shop_setup -3", "wait 2", "show not_touch");
 			string sent = p.log.ToString().Substring(from);
 			Assert.Matches("request: POST http://game-server.example/setup/returns/shop_return_a.php uuid=player-e&receipt=[A-Za-z0-9%]+&signature=[A-Za-z0-9%]+&item_record=5", sent);	// RJ256, not the plain receipt
-			Assert.Equal("{\"orderId\":\"GPA.1\",\"productId\":\"item2000\"}", Decrypt(Regex.Match(sent, "receipt=([^&]+)").Groups[1].Value));
+			Assert.Equal("{\"orderId\":\"GPA.1\",\"productId\":\"item2000\"}", Rj256Decrypt("REPLACE_WITH_32_CHAR_RJ256_KEY__", "REPLACE_WITH_32_CHAR_RJ256_IV___", Uri.UnescapeDataString(Regex.Match(sent, "receipt=([^&]+)").Groups[1].Value)));
 			Assert.Contains("-> shop_return:2000,", sent);
 			Assert.Contains("complete: active text=\"購入が完了しました\"", shown);
 			Assert.Contains("elaborated: active text=\"ギア：" + coins + "\u3000→\u3000" + (coins + 2000) + "\nクロニクルブレイカー：+1\nスカウトチケット：+1\"", shown);
 			Assert.Contains("show not_touch: inactive", shown);
 			Assert.Equal(coins + 2000, menu.player_coin);
 			Assert.Equal(31, m.menu_switchcount);
-			Assert.Equal(serverCoins + 2000, int.Parse(Post(p, "player_data_check.php", "uuid=player-e").Split(',')[2]));
+			Assert.Equal(serverCoins + 2000, int.Parse(p.Post("player_data_check.php", "uuid=player-e").Split(',')[2]));
 		}
 	}
 }

@@ -8,6 +8,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class PuzzleTests
 {
@@ -53,11 +54,6 @@ public class PuzzleTests
 		menu.stage_item_pocket[0] = Grid((x, y) => 0);
 	}
 
-	static object Get(object o, string name)
-	{
-		return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-	}
-
 	// States seen, the board (id:colour, top row first) and the exceptions printed, for a failure's message.
 	static string Why(Play p, puzzle_main pm, List<int> states)
 	{
@@ -70,12 +66,6 @@ public class PuzzleTests
 			s += "\n";
 		}
 		return "states " + string.Join(" ", states) + "\n" + s + string.Join("\n", p.log.ToString().Split('\n').Where(l => l.Contains("exception")));
-	}
-
-	// Screen point of a cell's centre (1080x1920): the board's origin is cell (1,1).
-	static string At(int x, int y)
-	{
-		return (86.4 + 113.4 * x).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (712.2 + 113.4 * y).ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	[Fact]
@@ -97,23 +87,22 @@ public class PuzzleTests
 			Assert.NotNull(pm);
 
 			List<int> states = new List<int>();
-			Func<int> state = () => (int)Get(pm, "switchcount");
 			Action<int> frames = n =>
 			{
 				for (int i = 0; i < n; i++)
 				{
 					p.Run("wait 1");
-					if (states.Count == 0 || states[states.Count - 1] != state()) states.Add(state());
+					if (states.Count == 0 || states[states.Count - 1] != State(pm)) states.Add(State(pm));
 				}
 			};
 
 			// Intro: the door opens (0), the goal window slides in and waits for a tap (1).
-			for (int i = 0; i < 100 && !(state() == 1 && (int)Get(pm, "start_sesson") == 3 && !(bool)Get(pm, "enemy_action") && !(bool)Get(pm, "player_chara_anime")); i++) frames(5);
+			for (int i = 0; i < 100 && !(State(pm) == 1 && (int)Get(pm, "start_sesson") == 3 && !(bool)Get(pm, "enemy_action") && !(bool)Get(pm, "player_chara_anime")); i++) frames(5);
 			Assert.Equal(3, (int)Get(pm, "start_sesson"));
 			p.Run("tap 540 960");
 			// READY GO, then idle (2).
-			for (int i = 0; i < 100 && state() != 2; i++) frames(5);
-			Assert.True(state() == 2, Why(p, pm, states));
+			for (int i = 0; i < 100 && State(pm) != 2; i++) frames(5);
+			Assert.True(State(pm) == 2, Why(p, pm, states));
 
 			int[,] ids = (int[,])((int[,])Get(pm, "panelToDrawable")).Clone();
 			int[,] colours = (int[,])Get(pm, "panelToColor");
@@ -129,8 +118,8 @@ public class PuzzleTests
 
 			// Flick (5,1) down onto (5,0).
 			p.Run("drag " + At(5, 1) + " " + At(5, 0));
-			for (int i = 0; i < 200 && (state() != 2 || i < 2); i++) frames(1);
-			Assert.True(state() == 2, Why(p, pm, states));
+			for (int i = 0; i < 200 && (State(pm) != 2 || i < 2); i++) frames(1);
+			Assert.True(State(pm) == 2, Why(p, pm, states));
 			Assert.Contains(3, states);
 			Assert.Contains(4, states);
 			Assert.Contains(11, states);

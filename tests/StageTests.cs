@@ -6,25 +6,10 @@ using Xunit;
 
 public class StageTests
 {
-	// Boots to the home screen, tapping through the day's login bonus when it shows.
-	static menu Home(Play p)
-	{
-		p.host.Boot();
-		for (int i = 0; i < 40; i++)
-		{
-			p.Run("wait 10");
-			menu m = Play.Script<menu>();
-			if (m == null || door_animation.door_anima) continue;
-			if (m.menu_switch_num == 2) p.Run("wait 230", "tap 540 960", "wait 40");
-			if (m.menu_switch_num == 4) return m;
-		}
-		throw new Exception("the home screen did not come up");
-	}
-
 	// Home, then the stage select screen (it opens on the detail of the cleared stage).
 	static menu StageSelect(Play p)
 	{
-		menu m = Home(p);
+		menu m = p.ToHome();
 		p.Run("press menu_button 1", "wait 150");
 		Assert.Equal(5, m.menu_switch_num);
 		Assert.Equal(12, m.menu_switchcount);

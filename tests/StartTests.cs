@@ -89,9 +89,7 @@ public class StartTests
 			Assert.False(door_animation.door_anima);
 			// The server's coin count (2000, plus the login bonus when it gave coins): the digit images from the ones
 			// up, the places past the number hidden; life: the heart's number.
-			string coins;
-			using (WebClient c = new WebClient())
-				coins = c.UploadString("http://127.0.0.1:" + p.port + "/setup/returns/player_data_check.php", "uuid=" + start.gameids).Split(',')[2];
+			string coins = p.Post("player_data_check.php", "uuid=" + start.gameids).Split(',')[2];
 			for (int i = 1; i <= 6; i++)
 				Assert.Contains("num_" + i + ": " + (i <= coins.Length ? "active image=n_" + coins[coins.Length - i] + ".png" : "inactive"),
 					p.Run("show set_coin/num_" + i));
@@ -158,8 +156,7 @@ public class StartTests
 			Assert.Contains("correspondence: inactive", shown);
 			Assert.Contains("POST /setup/returns/push_check.php -> done", shown);
 			Assert.Equal(0, timeout_check._url_count);
-			using (WebClient c = new WebClient())
-				Assert.Equal("2", c.UploadString("http://127.0.0.1:" + p.port + "/setup/returns/player_data_check.php", "uuid=" + start.gameids).Split(',')[4]);
+			Assert.Equal("2", p.Post("player_data_check.php", "uuid=" + start.gameids).Split(',')[4]);
 		}
 	}
 }
