@@ -17,12 +17,13 @@ public class Host
 
 	static readonly Type[] assetTypes = { typeof(Sprite), typeof(AudioClip), typeof(Texture), typeof(Material) };
 
-	// Resets the engine and builds the first scene.
+	// Resets the engine and builds the first scene. The setting RANDOM_SEED makes a run's random numbers repeatable.
 	public void Boot()
 	{
 		EngineHost.sceneBuilder = Build;
 		EngineHost.componentAdded = Fill;
-		EngineHost.Reset();
+		string seed = Environment.GetEnvironmentVariable("RANDOM_SEED");
+		EngineHost.Reset(string.IsNullOrEmpty(seed) ? (int?)null : int.Parse(seed));
 		EngineHost.LoadScene("setup_manager");
 	}
 
