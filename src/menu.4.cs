@@ -538,8 +538,8 @@ public partial class menu : MonoBehaviour {
 	
 	public void life_setCancel()
 	{
-        // menu_switch_num is only set to 4 when it is not already positive, so a pending switch is
-        // never overwritten.
+        // With a screen up, the life panel closes as its close button does; menu_switch_num is only set
+        // to 4 when it is not already positive, so a pending switch is never overwritten.
         if (menu_switch_num > 0)
         {
             life_oll (4);

@@ -154,8 +154,7 @@ public partial class menu : MonoBehaviour
                                 GameObject obj_chara_sp = stage_select_menu.transform.Find("chara_gegi").gameObject;
                                 GameObject obj_chara_name = obj_chara_sp.transform.Find("chara_name").gameObject;//選択画面キャラゲージ＿２キャラ名オブジェ取得
                                 obj_chara_name.GetComponent<Text>().text = Set_chardata[1];//キャラ名代入
-                                // The targets and the round always come from set_stage_data[0].
-                                // The tapped stage only enters through select_num.
+                                // The targets and the round come from the tapped stage's row.
                                 string[] Set_stage_datas = set_stage_data[tap_stage_num].Split(',');//セーブステージデータ取得[0] = ワールドＩＤ[1] = ステージ[2] = ステージ選択アイコン[3] = タッチ数[4] = 必要経験値[5] = ステージアイコン[6] =挑戦できるＬｖ[7]ステージ画像[8+(1,2]数値 )ターゲット１[10+(1,2]数値 )ターゲット２[12+(1,2]数値 )ターゲット３[14+(1,2]数値 )ターゲット４[16]ステージラウンド数
                                 setup_data = string.Empty;//セーブデータキャラ倉庫データ情報代入箱初期化
                                 // Empty entries are skipped, and a later entry with the same ID
