@@ -111,9 +111,10 @@ public class MenuJobsTests
 	}
 
 	// A stage started: the puzzle takes a life on the server and in the menu's static.
+	// Stamped half a minute ahead, so the next life is 30:xx away whichever second the menu asks in.
 	static void LoseLife(Play p)
 	{
-		Ask(p, "time_stamp.php");
+		Ask(p, "time_stamp.php", "&time_stamp=" + (menu.GetUnixTime(DateTime.Now) + 30));
 		menu.player_life--;
 	}
 
