@@ -150,8 +150,8 @@ public class MenuJobsTests
 		{
 			menu m = p.ToHome();
 			Ask(p, "time_stamp.php", "&time_stamp=" + (menu.GetUnixTime(DateTime.Now) - 1799));
-			menu.player_life--;
-			LoseLife(p);
+			Ask(p, "time_stamp.php");
+			menu.player_life -= 2;
 			Assert.Contains("life_num: active image=stage_n_3.png", p.Run("press menu_button 55", "wait 5", "show backImageTop/life/life_num"));
 			for (DateTime until = DateTime.Now.AddSeconds(4); menu.player_life < 4 && DateTime.Now < until; ) p.Run("wait 10");
 			string shown = p.Run("wait 5", "show backImageTop/life/life_num", "show life_recovery/set_timer/num_2", "show life_recovery/set_timer/num_1");
