@@ -17,11 +17,6 @@ public class FlowTests
 	const int Seed = 7;
 
 	// What the game and the server printed so far (read under the console's lock: the server writes from its thread).
-	static string Log(Play p)
-	{
-		lock (Console.Out) return p.log.ToString();
-	}
-
 	// Frames until the round-clear banner is down and the enemy still (state 12 takes a tap then).
 	static void Banner(Play p, puzzle_main pm)
 	{
@@ -76,7 +71,7 @@ public class FlowTests
 		using (Play p = new Play())
 		{
 			puzzle_main pm = p.Enter(13, Seed, null, 1);
-			string run = Log(p);
+			string run = p.log.ToString();
 			Assert.Contains("item.php uuid=" + start.gameids + "&setPlayerItem=1&item_setcheck1=1&item_setcheck2=0&item_setcheck3=0", run);
 			Assert.Contains("life_check.php uuid=", run);
 			// The server took the item and counted the lives: the menu's lists follow its replies.
@@ -95,8 +90,8 @@ public class FlowTests
 
 			// The first turn tells the server a life is in play (the special sits on (3,0): the line of 2s on the top row).
 			List<int> states = p.Flick(pm, 2, 7, 2, 8);
-			Assert.True(Log(p).Contains("game_start_life.php uuid="), "states " + string.Join(" ", states));
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.True(p.log.ToString().Contains("game_start_life.php uuid="), "states " + string.Join(" ", states));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -129,7 +124,7 @@ public class FlowTests
 			Banner(p, pm);
 			p.Run("tap 540 960", "wait 2");
 			Assert.Equal(13, State(pm));
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -148,7 +143,7 @@ public class FlowTests
 			p.Until(() => goals[0].text == "OK", 200);
 			Assert.True(goals[0].text == "OK" && goals[1].text == "OK", goals[0].text + " " + goals[1].text + " states " + string.Join(" ", states));
 			Assert.Equal(12, State(pm));
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -164,7 +159,7 @@ public class FlowTests
 			List<int> states = p.Flick(pm, 5, 1, 5, 0);
 			Assert.True(goal.text == "OK", goal.text + " states " + string.Join(" ", states));
 			Assert.Equal(12, State(pm));
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -203,7 +198,7 @@ public class FlowTests
 			Assert.Equal(new[] { 126, 123, 124 }, seen.Where(s => s > 100).Distinct().ToArray());
 			Assert.Equal(0, (int)Get(pm, "chara_requirement"));
 			Assert.NotEqual(before, ((int[,])Get(pm, "panelToDrawable"))[4, 4]);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -236,14 +231,14 @@ public class FlowTests
 				Assert.Equal("×" + (hammers - used), count.text);
 				Assert.NotEqual(before, ((int[,])Get(pm, "panelToDrawable"))[4, 4]);
 			}
-			Assert.Contains("item_use.php uuid=" + start.gameids + "&item=1", Log(p));
+			Assert.Contains("item_use.php uuid=" + start.gameids + "&item=1", p.log.ToString());
 			// None left: the server says so and play goes on.
 			int last = ((int[,])Get(pm, "panelToDrawable"))[4, 4];
 			p.Run("press item_shot_set", "press item_select 1", "tap " + At(4, 4), "wait 5");
-			Assert.Contains("-> not_item:0", Log(p));
+			Assert.Contains("-> not_item:0", p.log.ToString());
 			Assert.Equal(2, State(pm));
 			Assert.Equal(last, ((int[,])Get(pm, "panelToDrawable"))[4, 4]);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -272,7 +267,7 @@ public class FlowTests
 			// Level 30: the second item slot opens; a level gives 50 gears.
 			Assert.Equal(30, (int)Get(pm, "charaLevel"));
 			Assert.True(menu.item_slot_open1);
-			string run = Log(p);
+			string run = p.log.ToString();
 			string sent = run.Substring(run.IndexOf("gameend_gia2.php?t="));
 			Assert.Contains("&getcoin=" + (int)((float)Get(pm, "getcoin") + (float)Get(pm, "get_gia_total")) + "&charaD=1%2C", sent);
 			Assert.Contains("&stage_id=17", sent);
@@ -281,7 +276,7 @@ public class FlowTests
 			// A tap: the ranking is sent and shown; its end button leaves through the door.
 			p.Run("tap 540 960");
 			p.Until(() => (int)Get(pm, "ranking_set_select") == 5, 300);
-			Assert.Contains("ranking.php?t=1 uuid=" + start.gameids + "&stage_id=17&score=", Log(p));
+			Assert.Contains("ranking.php?t=1 uuid=" + start.gameids + "&stage_id=17&score=", p.log.ToString());
 			Assert.True(((GameObject)Get(pm, "ranking")).activeSelf);
 			p.Run("press game_endB");
 			p.Until(() => Play.Script<puzzle_main>() == null, 300);
@@ -301,7 +296,7 @@ public class FlowTests
 			p.Until(() => m.menu_switchcount == 12, 300);
 			Assert.False(menu.item_slot_open1);
 			Assert.Equal(17, menu.stage_select_num);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -317,12 +312,12 @@ public class FlowTests
 			Assert.Contains("sabText: active text=\"ギアを800G消費します。\nよろしいですか？\"", Host.Show("continue_bar/sabText"));
 			p.Run("press continue_select 1");
 			p.Until(() => State(pm) == 2, 400);
-			Assert.Contains("continue.php uuid=" + start.gameids + "&gia=800", Log(p));
+			Assert.Contains("continue.php uuid=" + start.gameids + "&gia=800", p.log.ToString());
 			Assert.Equal(2, State(pm));
 			Assert.Equal(6, (int)Get(pm, "flick_count"));
 			Assert.Equal("6", ((Text)Get(pm, "flick_text")).text);
 			Assert.Equal(coins - 800, menu.player_coin);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 		using (Play p = new Play())
 		{
@@ -331,10 +326,10 @@ public class FlowTests
 			Set(ServerPlayer(p), "Coins", 300);
 			p.Run("press continue_select 1", "wait 2", "press continue_select 1");
 			p.Until(() => (int)Get(pm, "gameover_setnum") == 8, 100);
-			Assert.Contains("-> not_continue:300", Log(p));
+			Assert.Contains("-> not_continue:300", p.log.ToString());
 			Assert.Equal(8, (int)Get(pm, "gameover_setnum"));
 			p.Until(() => (int)Get(pm, "gameover_settime") > 160, 300);
-			Assert.Contains("time_stamp.php uuid=", Log(p));
+			Assert.Contains("time_stamp.php uuid=", p.log.ToString());
 			Assert.Contains("sabText: active text=\"再挑戦しますか？\"", Host.Show("continue_bar/sabText"));
 		}
 	}
@@ -348,18 +343,18 @@ public class FlowTests
 			// No: the life goes (the server is told), then "retry?".
 			p.Run("press continue_select 2");
 			p.Until(() => (int)Get(pm, "gameover_settime") > 160, 300);
-			Assert.Contains("time_stamp.php uuid=" + start.gameids + "&time_stamp=", Log(p));
+			Assert.Contains("time_stamp.php uuid=" + start.gameids + "&time_stamp=", p.log.ToString());
 			Assert.Equal(4, menu.player_life);
 			Assert.Contains("sabText: active text=\"再挑戦しますか？\"", Host.Show("continue_bar/sabText"));
 			// Yes: the leader is saved, the door closes, back to the menu's stage select.
 			p.Run("press continue_select 1");
 			p.Until(() => Play.Script<puzzle_main>() == null, 300);
-			Assert.Contains("chara_datas_save.php uuid=" + start.gameids + "&charaD=1%2C", Log(p));
+			Assert.Contains("chara_datas_save.php uuid=" + start.gameids + "&charaD=1%2C", p.log.ToString());
 			Assert.Equal(1, start.selectdata);
 			Assert.Equal(2, start.gameout);
 			p.Run("wait 200");
 			Assert.Equal(5, Play.Script<menu>().menu_switch_num);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 		using (Play p = new Play())
 		{
@@ -380,7 +375,7 @@ public class FlowTests
 			Assert.Equal(1, menu.player_life);
 			p.Run("press continue_select 2");
 			p.Until(() => Play.Script<puzzle_main>() == null, 400);
-			Assert.Contains("chara_datas_save.php", Log(p));
+			Assert.Contains("chara_datas_save.php", p.log.ToString());
 			Assert.Equal(1, start.gameout);
 			Assert.Equal(0, menu.player_life);
 		}
@@ -393,9 +388,9 @@ public class FlowTests
 			menu.player_life = 0;
 			p.Run("press continue_select 1", "wait 2");
 			p.Until(() => Play.Script<puzzle_main>() == null, 400);
-			Assert.Contains("chara_datas_save.php", Log(p));
+			Assert.Contains("chara_datas_save.php", p.log.ToString());
 			Assert.Equal(1, start.gameout);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -427,7 +422,7 @@ public class FlowTests
 			p.Run("press setting_menu_setup", "press environmental_change 1", "press setting_menu_setup");
 			Assert.True(menu.player_bgm);
 			Assert.Equal(1f, bgm.volume);
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 
@@ -441,8 +436,8 @@ public class FlowTests
 			Assert.Contains("give_up_checkt: active text=\"ギブアップしますか？\"", Host.Show("setting_menu/give_up_checkt"));
 			p.Run("press give_upset 1");
 			p.Until(() => Play.Script<puzzle_main>() == null, 300);
-			Assert.Contains("chara_datas_save.php uuid=", Log(p));
-			Assert.DoesNotContain("time_stamp.php", Log(p));
+			Assert.Contains("chara_datas_save.php uuid=", p.log.ToString());
+			Assert.DoesNotContain("time_stamp.php", p.log.ToString());
 			Assert.Equal(1, start.gameout);
 			p.WaitHome();
 			Assert.Equal(5, menu.player_life);
@@ -456,10 +451,10 @@ public class FlowTests
 			Assert.True(((GameObject)Get(pm, "life_point")).activeSelf);
 			p.Run("press give_upset 1");
 			p.Until(() => State(pm) == 20 && (int)Get(pm, "gameover_settime") > 160, 600);
-			Assert.Contains("time_stamp.php uuid=", Log(p));
+			Assert.Contains("time_stamp.php uuid=", p.log.ToString());
 			Assert.Equal(4, menu.player_life);
 			Assert.Contains("sabText: active text=\"再挑戦しますか？\"", Host.Show("continue_bar/sabText"));
-			Assert.DoesNotContain("exception", Log(p));
+			Assert.DoesNotContain("exception", p.log.ToString());
 		}
 	}
 }
