@@ -882,6 +882,24 @@ public partial class menu : MonoBehaviour {
 				get_login_type = int.Parse (sp [0]);
 				get_login_num = int.Parse (sp [1]);
 				login_check = get_login_type > 0;
+				//ギアはサーバーで加算済み　加算後のプロフィールを読み直す
+				if (get_login_type == 1) {
+					StartCoroutine (HttpPost ("http://game-api.example/setup/returns/player_data_check.php", new Dictionary<string, string> () { { "uuid", start.gameids } }));
+				}
+			}
+
+			// プロフィール player_data:名前,ハンマー,ギア,ライフ,_,リーダー (起動時とパズルからの戻り)
+			if (checkStr.StartsWith ("player_data:")) {
+				start.player_datas = checkStr;
+				player_data_set ();
+				//ログインボーナスのギアは受け取り画面で加算する
+				if (login_check && get_login_type == 1) {
+					player_coin -= get_login_num;
+				}
+				setCoin_check ();
+				if (!unlimi_flag) {
+					backImageTop.transform.Find ("life/life_num").GetComponent<Image> ().sprite = num_images_s [player_life];
+				}
 			}
 
 			// お知らせ stage_event:件数

@@ -267,26 +267,7 @@ public partial class menu : MonoBehaviour
         // "p:Name,3,2000,5,0,1".
         if (player_chara_id == 0)
         {
-
-            if (start.player_datas != string.Empty)
-            {
-                string[] chara_data_adds = start.player_datas.Split(':');
-                string[] data_adds = chara_data_adds[1].Split(',');
-                player_name = data_adds[0];
-                player_item = int.Parse(data_adds[1]);
-                player_coin = int.Parse(data_adds[2]);
-                player_life = int.Parse(data_adds[3]);
-                player_chara_id = int.Parse(data_adds[5]);
-            }
-            else
-            {
-                // These starting values apply when the server returned no profile string.
-                player_chara_id = 1;
-                player_item = 3;
-                player_coin = 2000;
-                player_name = "ナナシ";
-                player_life = 5;
-            }
+            player_data_set();
         }
 
         serihu_dataload(1);
@@ -2433,6 +2414,31 @@ public partial class menu : MonoBehaviour
             oll_aPalne_W.SetActive(false);
             stage_back.SetActive(true);
             baner.SetActive(false);
+        }
+    }
+
+    // Sets name, item, coin, life and leader from start.player_datas (the server's profile string),
+    // or the starting values when there is none.
+    void player_data_set()
+    {
+        if (start.player_datas != string.Empty)
+        {
+            string[] chara_data_adds = start.player_datas.Split(':');
+            string[] data_adds = chara_data_adds[1].Split(',');
+            player_name = data_adds[0];
+            player_item = int.Parse(data_adds[1]);
+            player_coin = int.Parse(data_adds[2]);
+            player_life = int.Parse(data_adds[3]);
+            player_chara_id = int.Parse(data_adds[5]);
+        }
+        else
+        {
+            // These starting values apply when the server returned no profile string.
+            player_chara_id = 1;
+            player_item = 3;
+            player_coin = 2000;
+            player_name = "ナナシ";
+            player_life = 5;
         }
     }
 }

@@ -287,6 +287,7 @@ public class FlowTests
 			// Home: the coins and the leader's level come back from the server.
 			menu m = p.WaitHome();
 			Assert.True(menu.player_coin > coins, coins + " -> " + menu.player_coin);
+			Assert.Equal(p.Post("player_data_check.php", "uuid=" + start.gameids).Split(',')[2], "" + menu.player_coin);
 			Assert.StartsWith("1,", menu.chara_database_status[0]);
 			Assert.Equal("30", menu.chara_database_status[0].Split(',')[3]);
 			// Stage select: the second item slot opens (level 30), then the detail of the stage cleared.

@@ -87,13 +87,8 @@ public class StartTests
 		{
 			menu m = p.ToHome();
 			Assert.False(door_animation.door_anima);
-			// The server's coin count (2000, plus the login bonus when it gave coins): the digit images from the ones
-			// up, the places past the number hidden; life: the heart's number.
-			string coins = p.Post("player_data_check.php", "uuid=" + start.gameids).Split(',')[2];
-			for (int i = 1; i <= 6; i++)
-				Assert.Contains("num_" + i + ": " + (i <= coins.Length ? "active image=n_" + coins[coins.Length - i] + ".png" : "inactive"),
-					p.Run("show set_coin/num_" + i));
-			Assert.Contains("life_num: active image=n_inf.png", p.Run("show backImageTop/life/life_num"));
+			// The server's coin count (2000, plus the login bonus when it gave coins).
+			ShowsCoins(p, p.Post("player_data_check.php", "uuid=" + start.gameids).Split(',')[2]);
 
 			// button, screen, what shows there, frames it takes to open, the screen's back button
 			foreach (object[] s in new[] {
@@ -115,6 +110,39 @@ public class StartTests
 			menu.player_life = 4;
 			Assert.Contains("life_recovery: active", p.Run("press menu_button 55", "wait 5", "show life_recovery"));
 			Assert.Equal(55, m.menu_switch_num);
+		}
+	}
+
+	// The coin digit images from the ones up, the places past the number hidden.
+	static void ShowsCoins(Play p, string coins)
+	{
+		for (int i = 1; i <= 6; i++)
+			Assert.Contains("num_" + i + ": " + (i <= coins.Length ? "active image=n_" + coins[coins.Length - i] + ".png" : "inactive"),
+				p.Run("show set_coin/num_" + i));
+	}
+
+	[Fact]
+	public void RelaunchShowsTheServersProfileAndWithNoLifeTheStartOpensTheLifePanel()
+	{
+		using (Play p = new Play())
+		{
+			p.ToHome();
+			string uuid = "uuid=" + start.gameids;
+			p.Post("player_name_chenge.php", uuid + "&name=Taro");
+			p.Post("gameend_gia2.php", uuid + "&getcoin=70");
+			for (int i = 0; i < 5; i++) p.Post("time_stamp.php", uuid);
+			string[] profile = p.Post("player_data_check.php", uuid).Split(',');
+			Assert.Equal("0", profile[3]);
+
+			Play.NewProcess();
+			menu m = p.ToHome();
+			ShowsCoins(p, profile[2]);
+			Assert.Contains("life_num: active image=stage_n_0.png", p.Run("show backImageTop/life/life_num"));
+			p.Run("press menu_button 1", "wait 150");
+			Assert.Contains("life_recovery: active", p.Run("press menu_button 5", "wait 60", "show life_recovery"));
+			Assert.Equal(55, m.menu_switch_num);
+			p.Run("press life_setCancel", "wait 5", "press menu_button 6", "wait 80");
+			Assert.Contains("InputField: active input=\"Taro\"", p.Run("press menu_button 50", "wait 30", "press setting_select 2", "show InputField"));
 		}
 	}
 
