@@ -403,7 +403,7 @@ public partial class menu : MonoBehaviour {
 				if (player_se) {
 					window_close.PlayOneShot (window_close.clip);
 				}
-				moveTime = 22;
+				moveTime = 21;
 			}
 			//===============================================
 			//スカウト確認画面のショップへ行くボタン

@@ -328,6 +328,8 @@ public partial class menu : MonoBehaviour {
 
 			if (player_charaList [Pchecks] == true) {
 				charaselect_flag = true;
+				//キャラIDそのまま (図鑑のページは足さない)
+				picbook_select_list = 0;
 				picbook_visible (Pchecks);
 				moveTime = 0;
 			} else {

@@ -18,8 +18,8 @@ public partial class menu : MonoBehaviour
 
 		// Splits the number into digits, least significant first, so kuraidata[0] holds the ones
 		// digit. For example, 125 gives [5,2,1] and keta 3.
-		int keta = start.Digit(stage_clear_number);
-		int num = stage_clear_number;
+		int keta = start.Digit(stage_select_num);
+		int num = stage_select_num;
 		int[] kuraidata = new int[12];
 		//分離後の格納変数
 		for(int i = 0; i < keta; i++)
@@ -66,7 +66,7 @@ public partial class menu : MonoBehaviour
 		GameObject chara_gegi = stage_select_menu.transform.Find ("chara_gegi").gameObject;
 		GameObject chara_name = chara_gegi.transform.Find ("chara_name").gameObject;
 		chara_name.GetComponent<Text> ().text = charadata[1];
-		string[] stage_data = set_stage_data[stage_clear_number - (world_setcount - 1) * 40].Split (","[0] );
+		string[] stage_data = set_stage_data[stage_select_num - (world_setcount - 1) * 40].Split (","[0] );
 		setup_data = string.Empty;
 		// If several status entries match the character, the last one wins. If none match,
 		// setup_data stays empty, Split returns a single element, and playerset[3] throws.

@@ -796,6 +796,7 @@ public partial class puzzle_main : MonoBehaviour
 						{
 							string[] item_textdata=itemlist[i].Split(',');
 							menu.player_itemList[int.Parse(item_textdata[0])]=int.Parse(item_textdata[1]);
+							menu.back_player_itemList[int.Parse(item_textdata[0])]=int.Parse(item_textdata[1]);
 
 							if(menu.item_setcheck[1]>0)
 							{

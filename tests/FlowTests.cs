@@ -396,6 +396,27 @@ public class FlowTests
 	}
 
 	[Fact]
+	public void AnItemUsedUpIsNotPutBackInItsSlotOnRetry()
+	{
+		using (Play p = new Play())
+		{
+			// Item 1 in slot 1, the server holding the last one: item.php answers item_save:1,0. A move, a give-up, retry.
+			puzzle_main pm = p.Enter(16, Seed, () => ((int[])Get(ServerPlayer(p), "Items"))[1] = 1, 1);
+			Assert.Contains("-> item_save:1,0", p.log.ToString());
+			p.Run("tap 540 960");
+			ToIdle(p, pm);
+			p.Flick(pm, 2, 7, 2, 8);
+			p.Run("press setting_menu_setup", "press give_upset 0", "press give_upset 1");
+			p.Until(() => State(pm) == 20 && (int)Get(pm, "gameover_settime") > 160, 600);
+			p.Run("press continue_select 1");
+			p.Until(() => Play.Script<puzzle_main>() == null, 300);
+			p.Run("wait 200");
+			Assert.Equal(5, Play.Script<menu>().menu_switch_num);
+			Assert.Equal(0, menu.item_setcheck[1]);
+		}
+	}
+
+	[Fact]
 	public void SettingsSwitchMusicAndSoundOff()
 	{
 		using (Play p = new Play())

@@ -35,18 +35,23 @@ public class MenuShopTests
 		}
 	}
 
+	// A database of 20 characters (two pages of 16), the player owning 1 and 17.
+	static void TwentyCharacters(Play p, string uuid)
+	{
+		p.StopServer(); p.server = new GameServer(p.port, 20); p.server.Start();
+		Dictionary<string, object> db = new Dictionary<string, object> { { "counts", "20" } };
+		for (int i = 1; i <= 20; i++) db.Add("sets" + i, i + "&キャラ" + i + "&" + ((i - 1) % 5 + 1) + "&120&0,2,1,0,1&0,2,3,0,3&0,2,3,0,3&120&a&b&c");
+		JsonSerializer.Save(db, "setdata_cgc");
+		Returning(p, uuid);
+		p.Post("chara_datas_save.php", "uuid=" + uuid + "&charaD=17,120,0,25,3000,0,2,");
+	}
+
 	[Fact]
 	public void PictureBookShowsEveryCharacterAndTheDetailOfThePageShown()
 	{
 		using (Play p = new Play())
 		{
-			// a database of 20 characters (two pages of 16), the player owning 1 and 17
-			p.StopServer(); p.server = new GameServer(p.port, 20); p.server.Start();
-			Dictionary<string, object> db = new Dictionary<string, object> { { "counts", "20" } };
-			for (int i = 1; i <= 20; i++) db.Add("sets" + i, i + "&キャラ" + i + "&" + ((i - 1) % 5 + 1) + "&120&0,2,1,0,1&0,2,3,0,3&0,2,3,0,3&120&a&b&c");
-			JsonSerializer.Save(db, "setdata_cgc");
-			Returning(p, "player-b");
-			p.Post("chara_datas_save.php", "uuid=player-b&charaD=17,120,0,25,3000,0,2,");
+			TwentyCharacters(p, "player-b");
 			p.ToHome();
 			string shown = p.Run("press menu_button 50", "wait 30", "press setting_select 9", "wait 2",
 				"show picbook_setting/mask_set/back_list1/chara_list1/names", "show picbook_setting/mask_set/back_list1/chara_list2/names",
@@ -65,6 +70,20 @@ public class MenuShopTests
 			Assert.Contains("chara_image: active image=chara_017_01.png", shown);
 			Assert.Contains("lv_setnum/num_1: active image=stage_n_5.png", shown);	// level 25
 			Assert.Contains("show picbook_elaborated: inactive", shown);	// 20 is not owned: no detail
+		}
+	}
+
+	[Fact]
+	public void CharacterListAfterThePictureBooksSecondPageOpensTheTappedCharacter()
+	{
+		using (Play p = new Play())
+		{
+			TwentyCharacters(p, "player-f");
+			p.ToHome();
+			string shown = p.Run("press menu_button 50", "wait 30", "press setting_select 9", "wait 2", "press menbaer_select_button 2", "wait 35",
+				"press setting_setCancel", "wait 2", "press menu_button 0", "wait 60", "press menu_button 4", "wait 40",
+				"press chara_select_button 1", "wait 2", "show picbook_elaborated/standing/chara_id");
+			Assert.Contains("chara_id: active text=\"No.001\"", shown);
 		}
 	}
 
@@ -116,6 +135,19 @@ public class MenuShopTests
 			Assert.Equal(31, Play.Script<menu>().menu_switchcount);	// the shop, open to touch again
 			Assert.Equal(coins, menu.player_coin);
 			Assert.Equal(server, p.Post("player_data_check.php", "uuid=player-d"));
+		}
+	}
+
+	[Fact]
+	public void ScoutConfirmBackThenCloseGoesHome()
+	{
+		using (Play p = new Play())
+		{
+			menu m = p.ToHome();
+			string shown = p.Run("press menu_button 2", "wait 60", "press menu_button 121", "wait 2", "press menu_button 9", "wait 5",
+				"press menu_button 8", "wait 60", "show scout_img");
+			Assert.Contains("scout_img: inactive", shown);
+			Assert.Equal(4, m.menu_switch_num);
 		}
 	}
 

@@ -141,6 +141,7 @@ public class StageTests
 			Assert.Equal(5, m.menu_switch_num);
 			Assert.Equal(12, m.menu_switchcount);
 			Assert.Contains("stage_select_menu: active", p.Run("show stage_select_menu"));
+			Assert.Contains("num_1: active image=stage_n_3.png", p.Run("show stage_select_menu/clear/stage_name/num_1"));
 			p.Run("press menu_button 6", "wait 80");
 			Assert.Equal(4, m.menu_switch_num);
 		}
