@@ -874,7 +874,11 @@ public partial class puzzle_main : MonoBehaviour
 	public	void	url_retry()
 	{
 		if (!retry_check) {
-
+			//失敗した通信を再送し、返事が来るまでプレイを止める
+			retry_check = true;
+			timeout_set = true;
+			timeout_check.time_checkon = true;
+			correspondence.SetActive(false);
 		}
 	}
 	private IEnumerator CheckTimeOut(WWW www, float timeout)

@@ -841,6 +841,11 @@ public partial class puzzle_main : MonoBehaviour
 			}
 		}
 	}
+	//ショップを閉じてコンティニューの確認へ戻る (ギア表示は case 6 で更新)
+	public void shop_close() {
+		shop_select.SetActive (false);
+		check_shops = true;
+	}
 	/// <summary>
 	/// Splits the value into up to 12 digits, lowest first, and lays them out on six slots.
 	/// </summary>

@@ -68,7 +68,7 @@ public class start : MonoBehaviour {
 			new GameObject ("timeout_check").AddComponent<timeout_check> ().correspondence.SetActive (false);
 		} else if (selectdata == 2 || selectdata == 6) {
 			//パズル
-			new GameObject ("puzzle_main").AddComponent<puzzle_main> ();
+			new GameObject ("puzzle_main").AddComponent<puzzle_main> ().correspondence.SetActive (false);
 			new GameObject ("door_animation").AddComponent<door_animation> ();
 		}
 	}

@@ -243,6 +243,30 @@ public class FlowTests
 	}
 
 	[Fact]
+	public void ARequestLostInPlayIsSentAgainFromTheNotice()
+	{
+		using (Play p = new Play())
+		{
+			puzzle_main pm = p.Begin(p.Enter(16, Seed));
+			GameObject notice = (GameObject)Get(pm, "correspondence");
+			Assert.False(notice.activeSelf);
+			int hammers = menu.player_item;
+			// The server down: the hammer's item_use.php fails, the notice shows and the request waits in the queue.
+			p.server.Stop();
+			p.Run("press item_shot_set", "press item_select 1", "tap " + At(4, 4), "wait 5");
+			Assert.True(notice.activeSelf);
+			Assert.Equal(1, timeout_check._url_count);
+			// The server back, the notice's button: the request goes again and its reply brings the hammer down.
+			p.server.Start();
+			p.Run("press url_retry");
+			Assert.False(notice.activeSelf);
+			Assert.Contains(224, ToIdle(p, pm));
+			Assert.Equal(0, timeout_check._url_count);
+			Assert.Equal(hammers - 1, menu.player_item);
+		}
+	}
+
+	[Fact]
 	public void ClearCountsTheBonusLevelsUpSendsTheResultAndTheRankingAndGoesHome()
 	{
 		using (Play p = new Play())
@@ -331,6 +355,22 @@ public class FlowTests
 			Assert.Equal(8, (int)Get(pm, "gameover_setnum"));
 			p.Until(() => (int)Get(pm, "gameover_settime") > 160, 300);
 			Assert.Contains("time_stamp.php uuid=", p.log.ToString());
+			Assert.Contains("sabText: active text=\"再挑戦しますか？\"", Host.Show("continue_bar/sabText"));
+		}
+	}
+
+	[Fact]
+	public void TooFewGearsOpenTheShopWhoseCloseGoesBackToTheQuestion()
+	{
+		using (Play p = new Play())
+		{
+			puzzle_main pm = GameOver(p, () => { menu.player_coin = 300; Set(ServerPlayer(p), "Coins", 300); });
+			GameObject shop = (GameObject)Get(pm, "shop_select");
+			p.Run("press continue_select 1", "wait 2");
+			Assert.True(shop.activeSelf);
+			p.Run("press shop_close", "wait 2", "press continue_select 2");
+			Assert.False(shop.activeSelf);
+			p.Until(() => (int)Get(pm, "gameover_settime") > 160, 300);
 			Assert.Contains("sabText: active text=\"再挑戦しますか？\"", Host.Show("continue_bar/sabText"));
 		}
 	}
