@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Sits in the title_logo scene. Once download_set has finished (start.dl_flag false) it opens the
+/// Sits in the title_logo scene. While a download has failed it shows the notice; a tap hides it and
+/// has download_set try again. Once download_set has finished (start.dl_flag false) it opens the
 /// downloaded bundles from persistentDataPath, then goes to the menu through setup_manager.
 /// </summary>
 public class date_get : MonoBehaviour {
@@ -23,7 +24,16 @@ public class date_get : MonoBehaviour {
 
 	private bool load_end = false;
 
+	//通信切れのお知らせ
+	public GameObject correspondence;
+
 	void Update () {
+		//DLに失敗している間だけ表示　タップで閉じて再DL (download_set は err_check == 2 で再開)
+		correspondence.SetActive (download_set.err_check == 1);
+		if (download_set.err_check == 1 && Input.GetMouseButtonUp (0)) {
+			correspondence.SetActive (false);
+			download_set.err_check = 2;
+		}
 		if (start.dl_flag || load_end) {
 			return;
 		}

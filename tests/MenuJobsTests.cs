@@ -79,20 +79,24 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void FinishedAdCreditsItsReward()
+	public void FinishedAdsCreditTheirRewards()
 	{
 		using (Play p = new Play())
 		{
 			menu m = p.ToHome();
-			int before = menu.player_coin;
-			string shown = p.Run("press ShowAd", "wait 40", "show housyuu_coin");
-			Assert.Contains("housyuu_coin: active", shown);
-			int reward = int.Parse(Regex.Match(shown, @"get_housyu\.php uuid=[^&]*&setup=(\d+)").Groups[1].Value);
-			Assert.InRange(reward, 41, 60);
-			p.Run("press housyuu_end", "wait 40");
-			Assert.Equal(4, m.menu_switch_num);
-			Assert.Equal(before + reward, menu.player_coin);
-			Assert.Equal(before + reward, ServerCoins(p));
+			// Two ads in one run: each one is told to the server and adds its own reward.
+			for (int ad = 0; ad < 2; ad++)
+			{
+				int before = menu.player_coin;
+				string shown = p.Run("press ShowAd", "wait 40", "show housyuu_coin");
+				Assert.Contains("housyuu_coin: active", shown);
+				int reward = int.Parse(Regex.Match(shown, @"get_housyu\.php uuid=[^&]*&setup=(\d+)").Groups[1].Value);
+				Assert.InRange(reward, 41, 60);
+				p.Run("press housyuu_end", "wait 40");
+				Assert.Equal(4, m.menu_switch_num);
+				Assert.Equal(before + reward, menu.player_coin);
+				Assert.Equal(before + reward, ServerCoins(p));
+			}
 		}
 	}
 
@@ -141,15 +145,16 @@ public class MenuJobsTests
 		}
 	}
 
-	// A game lost 1799 s ago (its life comes back in a second) and one lost now: the open menu asks
-	// player_time_check.php when the first recovery passes, shows the life back and counts down to the next.
+	// A game lost 1798 s ago (its life comes back in two seconds, after the panel has shown it missing) and one lost
+	// now: the open menu asks player_time_check.php when the first recovery passes, shows the life back and counts
+	// down to the next.
 	[Fact]
 	public void LifeComesBackWhileTheMenuIsOpen()
 	{
 		using (Play p = new Play())
 		{
 			menu m = p.ToHome();
-			Ask(p, "time_stamp.php", "&time_stamp=" + (menu.GetUnixTime(DateTime.Now) - 1799));
+			Ask(p, "time_stamp.php", "&time_stamp=" + (menu.GetUnixTime(DateTime.Now) - 1798));
 			Ask(p, "time_stamp.php");
 			menu.player_life -= 2;
 			Assert.Contains("life_num: active image=stage_n_3.png", p.Run("press menu_button 55", "wait 5", "show backImageTop/life/life_num"));

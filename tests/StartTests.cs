@@ -52,11 +52,13 @@ public class StartTests
 			Assert.Equal(1, download_set.err_check);
 			Assert.True(start.dl_flag);
 			Assert.Empty(Directory.GetFiles(p.dir));
+			Assert.Contains("correspondence: active", p.Run("show correspondence"));
 
+			// The server back: the notice stays until a tap, which has the failed file fetched again.
 			p.StartServer();
 			p.Run("wait 20");
 			Assert.Equal(1, download_set.err_check);
-			download_set.err_check = 2;
+			Assert.Contains("correspondence: inactive", p.Run("tap 540 960", "show correspondence"));
 			p.WaitHome();
 			Assert.All(Bundles(), name => Assert.True(File.Exists(Path.Combine(p.dir, name)), name));
 		}

@@ -85,6 +85,9 @@ namespace UnityEngine
 		internal static readonly List<WWW> requests = new List<WWW>();
 		internal static readonly List<string> sceneLoads = new List<string>();
 		internal static readonly List<AudioClip> oneShots = new List<AudioClip>();
+		// What a plug-in reports back to the game at the end of a later frame than the one it was asked in (the ad
+		// service's result), with the frame it was asked in.
+		internal static readonly List<KeyValuePair<int, Action>> later = new List<KeyValuePair<int, Action>>();
 		static readonly HashSet<string> reported = new HashSet<string>();
 
 		internal static float time, deltaTime = 1f / 60f;
@@ -96,7 +99,7 @@ namespace UnityEngine
 		internal static void Reset(int? seed)
 		{
 			foreach (GameObject g in objects.ToArray()) Destroy(g);
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); requests.Clear(); sceneLoads.Clear(); oneShots.Clear(); reported.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); requests.Clear(); sceneLoads.Clear(); oneShots.Clear(); reported.Clear(); later.Clear();
 			time = 0; frameCount = 0;
 			mousePos = Vector3.zero; mouseDown = mouseUp = wasDown = false; hostTouches = null; touches = new Touch[0];
 			Random.rng = seed.HasValue ? new System.Random(seed.Value) : new System.Random();
@@ -135,6 +138,12 @@ namespace UnityEngine
 				if (c.lastStep != frameCount && Ready(c)) Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
+			foreach (KeyValuePair<int, Action> a in later.ToArray())
+			{
+				if (a.Key >= frameCount) continue;
+				later.Remove(a);
+				try { a.Value(); } catch (Exception e) { Report(e); }
+			}
 			while (sceneLoads.Count > 0)
 			{
 				string name = sceneLoads[0];

@@ -14,7 +14,7 @@ namespace UnityEngine.Advertisements
 		public Action<ShowResult> resultCallback { get; set; }
 	}
 
-	// The ad stand-in always has an ad ready and reports it watched to the end.
+	// The ad stand-in always has an ad ready and reports it watched to the end, on a later frame (after the ad played).
 	public static class Advertisement
 	{
 		public static bool isSupported { get { return true; } }
@@ -23,7 +23,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			Console.WriteLine("ad: " + placementId);
-			if (showOptions != null && showOptions.resultCallback != null) showOptions.resultCallback(ShowResult.Finished);
+			if (showOptions != null && showOptions.resultCallback != null) Engine.later.Add(new KeyValuePair<int, Action>(Engine.frameCount, () => showOptions.resultCallback(ShowResult.Finished)));
 		}
 	}
 }

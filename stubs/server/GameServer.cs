@@ -1,5 +1,6 @@
 // Stand-in for the game's server: answers the game's POSTs and bundle downloads from per-uuid state kept in memory;
-// not the real server. Usage: server.exe PORT [CHARACTER_COUNT]   (in-process: new GameServer(port).Start() / Stop()).
+// not the real server. Usage: server.exe PORT [CHARACTER_COUNT] [NOTICE...]   (CHARACTER_COUNT 0 keeps the character
+// database; each NOTICE is a current notice; in-process: new GameServer(port).Start() / Stop()).
 //
 // Routing is on the PATH only (the client swaps scheme+host for http://127.0.0.1:PORT). Bodies are form-urlencoded;
 // '+' is kept as '+' (base64 fields). Replies are UTF-8 text without BOM, "name:payload" as below.
@@ -429,6 +430,7 @@ public class GameServer
 		int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
 		int count = args.Length > 1 ? int.Parse(args[1]) : 0;
 		GameServer server = new GameServer(port, count);
+		for (int i = 2; i < args.Length; i++) server.Notices.Add(args[i]);
 		server.Start();
 		Console.WriteLine("listening on http://127.0.0.1:" + port + "/");
 		Console.Out.Flush();
