@@ -29,11 +29,10 @@ public class date_get : MonoBehaviour {
 
 	void Update () {
 		//DLに失敗している間だけ表示　タップで閉じて再DL (download_set は err_check == 2 で再開)
-		correspondence.SetActive (download_set.err_check == 1);
 		if (download_set.err_check == 1 && Input.GetMouseButtonUp (0)) {
-			correspondence.SetActive (false);
 			download_set.err_check = 2;
 		}
+		correspondence.SetActive (download_set.err_check == 1);
 		if (start.dl_flag || load_end) {
 			return;
 		}
