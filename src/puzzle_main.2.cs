@@ -2625,6 +2625,7 @@ public partial class puzzle_main : MonoBehaviour
                         }
                     }
                     StartCoroutine(HttpPost(backup_url[7], rankData));
+                    url_start[7] = true;
                     clear_setnum = 9;
                     clear_settime = -1;//この後の clear_settime++ で0から
                 }

@@ -699,6 +699,7 @@ public partial class puzzle_main : MonoBehaviour
 			if (www.error != null)
 			{
 				correspondence.SetActive(true);
+				retry_check = false;//お知らせから再送できるように
 
 				// ここで，タイムアウトした通信に対する処理を行う．
 				// たとえば，「通信に失敗しました」というダイアログを出したり，リトライしたりする．
@@ -711,6 +712,7 @@ public partial class puzzle_main : MonoBehaviour
 				{
 					ranking_load =true;
 					ranking_web_data = www.text;
+					url_start[7] =false;
 				}
 				if(www.text.StartsWith("time_stamp:"))
 				{
@@ -763,12 +765,12 @@ public partial class puzzle_main : MonoBehaviour
 				{
 					gameover_settime =0;
 					gameover_setnum =70;
-					url_start[8] =true;
+					url_start[8] =false;
 				}
 				if (www.text.StartsWith("not_continue:"))
 				{
 					gameover_setnum =66;
-					url_start[8] =true;
+					url_start[8] =false;
 				}
 				if (www.text.StartsWith("get_gia:"))
 				{

@@ -452,7 +452,6 @@ public partial class puzzle_main : MonoBehaviour {
 				backup_stetas [7, 2] = "" + score_count;
 				backup_name [7, 3] = "player_chara";
 				backup_stetas [7, 3] = "" + menu.player_chara_id;
-				url_start [7] = true;
 
 				//結果画面に切り向けの文章を入れている
 				result.SetActive (true);

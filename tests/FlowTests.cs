@@ -243,11 +243,13 @@ public class FlowTests
 	}
 
 	[Fact]
-	public void ARequestLostInPlayIsSentAgainFromTheNotice()
+	public void ARequestLostInPlayAfterAContinueIsSentAgainFromTheNoticeAndPlayGoesOn()
 	{
 		using (Play p = new Play())
 		{
-			puzzle_main pm = p.Begin(p.Enter(16, Seed));
+			puzzle_main pm = GameOver(p);
+			p.Run("press continue_select 1", "wait 2", "press continue_select 1");
+			p.Until(() => State(pm) == 2, 400);
 			GameObject notice = (GameObject)Get(pm, "correspondence");
 			Assert.False(notice.activeSelf);
 			int hammers = menu.player_item;
@@ -263,6 +265,41 @@ public class FlowTests
 			Assert.Contains(224, ToIdle(p, pm));
 			Assert.Equal(0, timeout_check._url_count);
 			Assert.Equal(hammers - 1, menu.player_item);
+			// Play goes on: the next hammer comes down too.
+			p.Run("press item_shot_set", "press item_select 1", "tap " + At(4, 4));
+			Assert.Contains(224, ToIdle(p, pm));
+			Assert.Equal(hammers - 2, menu.player_item);
+		}
+	}
+
+	[Fact]
+	public void AClearWhoseResultIsLostGoesOnToTheRankingOnceARetryGetsThrough()
+	{
+		using (Play p = new Play())
+		{
+			puzzle_main pm = p.Begin(p.Enter(17, Seed));
+			GameObject notice = (GameObject)Get(pm, "correspondence");
+			// The server down from the clearing flick on: the result (gameend_gia2.php) fails and the notice shows.
+			p.server.Stop();
+			p.Flick(pm, 5, 1, 5, 0);
+			Banner(p, pm);
+			p.Run("tap 540 960");
+			p.Until(() => (int)Get(pm, "clear_setnum") == 6 && (float)Get(pm, "clear_settime") > 550, 3000);
+			Assert.True(notice.activeSelf);
+			// A retry while it is still down fails again and the notice is back; with the server back the next one gets through.
+			p.Run("press url_retry");
+			Assert.False(notice.activeSelf);
+			p.Until(() => notice.activeSelf, 300);
+			Assert.True(notice.activeSelf);
+			p.server.Start();
+			p.Run("press url_retry");
+			p.Until(() => !(bool)Get(pm, "timeout_set"), 300);
+			// The results' tap: the ranking is sent and shown; its end button goes home.
+			p.Run("tap 540 960");
+			p.Until(() => (int)Get(pm, "ranking_set_select") == 5, 300);
+			Assert.True(((GameObject)Get(pm, "ranking")).activeSelf);
+			p.Run("press game_endB");
+			p.WaitHome();
 		}
 	}
 
