@@ -894,6 +894,8 @@ public partial class menu : MonoBehaviour {
 			if (checkStr.StartsWith ("player_data:")) {
 				start.player_datas = checkStr;
 				player_data_set ();
+				serihu_dataload (1);
+				player_chara_set ();
 				//ログインボーナスのギアは受け取り画面で加算する
 				if (login_check && get_login_type == 1) {
 					player_coin -= get_login_num;

@@ -1130,17 +1130,7 @@ public partial class menu : MonoBehaviour
         listC_data.SetActive(false);
         listC_data.GetComponent<RectTransform>().sizeDelta = new Vector3(list_chara_width, list_chara_height, 0);
         listC_data.transform.localPosition = new Vector3(0, h + list_chara_height, 0);
-        string chara_assetbundle_id = string.Empty;
-        // Pads the id to three digits to match bundle names. For example, 7 becomes "007" and 42
-        // becomes "042". An id of 0 would leave the string empty; the fallback at 321 sets 1
-        // before this point.
-        if (player_chara_id >= 100) { chara_assetbundle_id = "" + player_chara_id; }
-        else if (player_chara_id >= 10) { chara_assetbundle_id = "0" + player_chara_id; }
-        else if (player_chara_id > 0) { chara_assetbundle_id = "00" + player_chara_id; }
-        Sprite chara_img_set = GetSpriteFromAssetBundle(date_get.assetBundleCharaS[player_chara_id], "chara_" + chara_assetbundle_id + "_01", "png");
-        chara_data.GetComponent<Image>().sprite = chara_img_set;
-        chara_data_kisan.GetComponent<Image>().sprite = chara_img_set;
-        listC_data.GetComponent<Image>().sprite = chara_img_set;
+        player_chara_set();
 
         float shop_select_width = (baner_w / 1080) * 504;
         float shop_select_height = (baner_w / 1080) * 619;
@@ -2440,5 +2430,21 @@ public partial class menu : MonoBehaviour
             player_name = "ナナシ";
             player_life = 5;
         }
+    }
+
+    // Draws the leader (player_chara_id) on home, the stage select and the character list.
+    void player_chara_set()
+    {
+        string chara_assetbundle_id = string.Empty;
+        // Pads the id to three digits to match bundle names. For example, 7 becomes "007" and 42
+        // becomes "042". An id of 0 would leave the string empty; the fallback at 321 sets 1
+        // before this point.
+        if (player_chara_id >= 100) { chara_assetbundle_id = "" + player_chara_id; }
+        else if (player_chara_id >= 10) { chara_assetbundle_id = "0" + player_chara_id; }
+        else if (player_chara_id > 0) { chara_assetbundle_id = "00" + player_chara_id; }
+        Sprite chara_img_set = GetSpriteFromAssetBundle(date_get.assetBundleCharaS[player_chara_id], "chara_" + chara_assetbundle_id + "_01", "png");
+        chara_data.GetComponent<Image>().sprite = chara_img_set;
+        stage_select_menu.transform.Find("chara_set/Image").GetComponent<Image>().sprite = chara_img_set;
+        listC_data.GetComponent<Image>().sprite = chara_img_set;
     }
 }

@@ -133,6 +133,8 @@ public class StartTests
 			p.Post("player_name_chenge.php", uuid + "&name=Taro");
 			p.Post("gameend_gia2.php", uuid + "&getcoin=70");
 			for (int i = 0; i < 5; i++) p.Post("time_stamp.php", uuid);
+			p.Post("chara_datas_save.php", uuid + "&charaD=3,120,0,1,0,0,0,");
+			p.Post("chara_datas_select.php", uuid + "&player_chara=3");
 			string[] profile = p.Post("player_data_check.php", uuid).Split(',');
 			Assert.Equal("0", profile[3]);
 
@@ -140,6 +142,7 @@ public class StartTests
 			menu m = p.ToHome();
 			ShowsCoins(p, profile[2]);
 			Assert.Contains("life_num: active image=stage_n_0.png", p.Run("show backImageTop/life/life_num"));
+			Assert.Contains("image=chara_003_01", p.Run("show chara_data"));
 			p.Run("press menu_button 1", "wait 150");
 			Assert.Contains("life_recovery: active", p.Run("press menu_button 5", "wait 60", "show life_recovery"));
 			Assert.Equal(55, m.menu_switch_num);
