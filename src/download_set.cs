@@ -54,6 +54,7 @@ public class download_set : MonoBehaviour {
 				y_out =true;
 			}
 
+			created = true;
 			this.chara_dataload(1);
 			DontDestroyOnLoad (this.gameObject);
 			LoadScene ();
@@ -80,7 +81,7 @@ public class download_set : MonoBehaviour {
 		if(start.enemy_img_flag){
 			dl_files++;
 		}
-		for(int i = 0; i < start.stage_data_count; i++ ) {
+		for(int i = 1; i < chara_count_max; i++ ) {
 			if( start.chara_img_box[i] || start.chara_img_flag){
 				dl_files++;
 			}
