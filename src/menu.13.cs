@@ -294,7 +294,16 @@ public partial class menu : MonoBehaviour {
         // calling.
         string cou = json["sets" + player_chara_id] as string;//数を取得
         //文字列を分解する
-        string[] set = cou.Split(new[] { "%e" }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] set = cou.Split(new[] { "%e" }, System.StringSplitOptions.None);
+        if (set.Length < 6)
+        {
+            int filled = set.Length;
+            System.Array.Resize(ref set, 6);
+            for (int k = filled; k < 6; k++)
+            {
+                set[k] = string.Empty;
+            }
+        }
 
         // Clears all six tables first so lines from a previous character never remain.
         for (int j = 0; j < 30; j++)
