@@ -1973,9 +1973,10 @@ public partial class menu : MonoBehaviour
                 back_setnum.GetComponent<RectTransform>().sizeDelta = new Vector2(pb_list_x, pb_list_h);
                 back_setnum.transform.localPosition = new Vector3(p_list_x, bat_posyy, 0);
                 string chara_assetbundle_ids = string.Empty;
-                if (rs >= 100) { chara_assetbundle_ids = "" + rs; }
-                else if (rs >= 10) { chara_assetbundle_ids = "0" + rs; }
-                else if (rs > 0) { chara_assetbundle_ids = "00" + rs; }
+                int pb_id = rs + (r - 1) * 16;
+                if (pb_id >= 100) { chara_assetbundle_ids = "" + pb_id; }
+                else if (pb_id >= 10) { chara_assetbundle_ids = "0" + pb_id; }
+                else if (pb_id > 0) { chara_assetbundle_ids = "00" + pb_id; }
                 Sprite scout_set1 = GetSpriteFromAssetBundle(assetBundleChara, "charaicon_" + chara_assetbundle_ids + "_02", "jpg");
 
                 GameObject back_setnum_img = back_setnum.transform.Find("Image").gameObject;
