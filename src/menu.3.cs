@@ -108,12 +108,9 @@ public partial class menu : MonoBehaviour
 
 					double second = Math.Truncate ((double)(remaining / 60));
 					int re = 0;
-					while (second > 60) {
-						second = Math.Truncate ((double)(second / 60));
-						re++;
-						if (re > 30) {
-							break;
-						}
+					if (second >= 60) {
+						re = (int)second / 60;
+						second -= re * 60;
 					}
 					if (un_time_zi != re) {
 						un_time_zi = re;
@@ -124,6 +121,8 @@ public partial class menu : MonoBehaviour
 						un_time_hun = (int)second;
 						set_un_second_check (un_time_hun,3);
 					}
+				} else {
+					unlimi_flag = false;
 				}
 			}
 
@@ -638,7 +637,7 @@ public partial class menu : MonoBehaviour
                         setting_bar.transform.localPosition += new Vector3((w / 2 + w * 0.9f / 2) / 10, 0, 0);
                     }
                     else {
-                        setting_bar.transform.localPosition = new Vector3((w / 2 + w * 0.9f / 2) / 10, 0, 0);
+                        setting_bar.transform.localPosition = new Vector3(w / 2 + w * 0.9f / 2, 0, 0);
                         menu_switchcount = 50;
 
                         setting_alpha_sab.SetActive(false);
