@@ -333,6 +333,7 @@ public partial class menu : MonoBehaviour
 			int[] A = new int[3];
 			int c_2 = 0;
 			int[] B = new int[3];
+			int[] F = new int[3];
 			int tyu = 0;
 			// Goal types sit in fields 4, 6 and 8, and empty or zero fields are skipped. tyu
 			// counts the goals shown. Type 1 goals are marked in A and all other types in B, each
@@ -346,6 +347,7 @@ public partial class menu : MonoBehaviour
 					B[tyu] = c_2;
 				}
 
+				F[tyu] = 4;
 				tyu++;
 			}
 			if (stage_data [6] != string.Empty && int.Parse(stage_data [6]) > 0) {
@@ -356,6 +358,7 @@ public partial class menu : MonoBehaviour
 					c_2++;
 					B[tyu] = c_2;
 				}
+				F[tyu] = 6;
 				tyu++;
 			}
 			if (stage_data [8] != string.Empty && int.Parse(stage_data [8]) > 0) {
@@ -369,6 +372,7 @@ public partial class menu : MonoBehaviour
 				}
 			
 
+				F[tyu] = 8;
 				tyu++;
 			}
 
@@ -441,7 +445,7 @@ public partial class menu : MonoBehaviour
 					stage_bar_h = ai_w/1080*554;
 				}
 				// nunu is 4, 6 or 8, and its value field follows at nunu+1 as "sprite@count".
-				int nunu = 4 + i*2;
+				int nunu = F[i];
 
 				GameObject stage_bar  =stage_clear.transform.Find ("target_"+num_i).gameObject;	
 				stage_bar.SetActive (true);
