@@ -329,12 +329,14 @@ public partial class menu : MonoBehaviour
                                 int[] t1_setc = new int[3];//ゲージ設置番号
                                 int t_count2 = 0;//ゲージなし
                                 int[] t2_setc = new int[3];//ゲージ設置番号
+                                int[] t_field = new int[3];//表示順の列番号
                                 int next_count = 0;//ターゲット２つの場合５個目より空く処理のカウント
                                 if (int.Parse(Set_stage_datas[4]) > 0)//ターゲットＩＤ１＜ーゲージの有無
                                 {
                                     if (int.Parse(Set_stage_datas[4]) == 1)
                                     { t_count1 += 1; t1_setc[next_count] = t_count1; }//ターゲットの数
                                     else { t_count2 += 1; t2_setc[next_count] = t_count2; }
+                                    t_field[next_count] = 4;
                                     next_count += 1;
                                 }
                                 if (int.Parse(Set_stage_datas[6]) > 0)//ターゲットＩＤ２＜ーゲージの有無
@@ -342,6 +344,7 @@ public partial class menu : MonoBehaviour
                                     if (int.Parse(Set_stage_datas[6]) == 1)
                                     { t_count1 += 1; t1_setc[next_count] = t_count1; }//ターゲットの数
                                     else { t_count2 += 1; t2_setc[next_count] = t_count2; }
+                                    t_field[next_count] = 6;
                                     next_count += 1;
                                 }
                                 if (int.Parse(Set_stage_datas[8]) > 0)//ターゲットＩＤ３＜ーゲージの有無
@@ -349,6 +352,7 @@ public partial class menu : MonoBehaviour
                                     if (int.Parse(Set_stage_datas[8]) == 1)
                                     { t_count1 += 1; t1_setc[next_count] = t_count1; }//ターゲットの数
                                     else { t_count2 += 1; t2_setc[next_count] = t_count2; }
+                                    t_field[next_count] = 8;
                                     next_count += 1;
                                 }
 
@@ -392,7 +396,7 @@ public partial class menu : MonoBehaviour
                                     // where a is the sprite index and b is the number written on
                                     // the plate. Column 10, read for the round image, follows the
                                     // third pair.
-                                    int ii = 4 + i * 2;
+                                    int ii = t_field[i];
                                     ob_target1 = stage_clear.transform.Find("target_" + nu).gameObject;//表示するオブジェを取得
                                     ob_target1.SetActive(true);
                                     ob_target1.GetComponent<RectTransform>().sizeDelta = new Vector2(target_wh, target_wh_h);//スプライトに合わせたオブジェ設定
@@ -413,7 +417,10 @@ public partial class menu : MonoBehaviour
                                             ob_target1.GetComponent<RectTransform>().sizeDelta = new Vector2(target_wh, target_wh_h);
                                             ob_target1.GetComponent<Image>().sprite = tareget3_images[dec];
                                         }
-                                        ob_target1.GetComponent<Image>().sprite = tareget4_images[dec];
+                                        else
+                                        {
+                                            ob_target1.GetComponent<Image>().sprite = tareget4_images[dec];
+                                        }
                                     }
                                     if (Set_stage_datas[ii] == "3")//潜在能力
                                     {
