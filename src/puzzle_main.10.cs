@@ -183,7 +183,7 @@ public partial class puzzle_main : MonoBehaviour {
 			if (delkey_time [i] == 66) {
 				_del_panel [del_obstacle_data[i]].transform.rotation = Quaternion.Euler (0.0f, 0, 0.0f);
 
-				_del_panel [i].SetActive (false);
+				_del_panel [del_obstacle_data[i]].SetActive (false);
 				for (int k = 0; k < MAX_X; k++) {
 					for (int j = 0; j < MAX_Y; j++) {
 						// Each cell drawn by this padlock is unlocked. Hidden obstacle codes win
@@ -267,8 +267,8 @@ public partial class puzzle_main : MonoBehaviour {
 		GameObject del_tage_image = _instance [del_padlock_data[i]].transform.Find ("block").gameObject;
 		del_tage_image.SetActive (false);
 
-		_del_panel [i].transform.localScale = new Vector3 (pW,pW,1);
-		_del_panel [i].transform.localPosition = new Vector3 (w,0,1);
+		_del_panel [del_obstacle_data[i]].transform.localScale = new Vector3 (pW,pW,1);
+		_del_panel [del_obstacle_data[i]].transform.localPosition = new Vector3 (w,0,1);
 		del_setcheck_data [i ] = false;
 		delkey_time [i] = 0;
 		del_panel_item [i] = 0;
