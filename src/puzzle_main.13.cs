@@ -164,7 +164,7 @@ public partial class puzzle_main : MonoBehaviour {
 				if (_del_panel[panelToDrawable[i,j]] != null) {
 					GameObject panel_cloneImg = _instance[panelToDrawable[i,j]].transform.Find("Image").gameObject;
 					GameObject del_panel_del_panelImg = _del_panel[panelToDrawable[i,j]].transform.Find("Image").gameObject;
-					del_panel_del_panelImg.GetComponent<SpriteRenderer>().sprite = panel_cloneImg.GetComponent<Image>().sprite;
+					del_panel_del_panelImg.GetComponent<SpriteRenderer>().sprite = panel_cloneImg.GetComponent<SpriteRenderer>().sprite;
 					_del_panel[panelToDrawable[i,j]].transform.localPosition = _instance [panelToDrawable[i,j]].transform.localPosition;
 					_del_panel[panelToDrawable[i,j]].transform.localScale = _instance [panelToDrawable[i,j]].transform.localScale;
 				}
