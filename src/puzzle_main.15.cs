@@ -450,9 +450,10 @@ public partial class puzzle_main : MonoBehaviour {
 			if (get_gia_box [i] > 0) {
 				get_flag = true;
 				int load_loc_get_gia = i * 10;
+				int gia_count = Mathf.Min (get_gia_box [i], 10);
 				// A slot is set up only on its first frame, while get_gia_time is still 0.
 				if (get_gia_time [i] == 0) {
-					for (int j = load_loc_get_gia; j < get_gia_box [i] + load_loc_get_gia; j++) {
+					for (int j = load_loc_get_gia; j < gia_count + load_loc_get_gia; j++) {
 						//保護は向き左指定です
 						get_gia_upX [j] = Random.Range (1f, 3f);
 						get_gia_upX [j] = -(w * 0.01f * (0.3f * get_gia_upX [j]));
@@ -466,7 +467,7 @@ public partial class puzzle_main : MonoBehaviour {
 						get_gia [j].transform.localScale = new Vector3 (1, 1, 1);
 					}
 				}
-				for (int j = load_loc_get_gia; j < get_gia_box [i] + load_loc_get_gia; j++) {
+				for (int j = load_loc_get_gia; j < gia_count + load_loc_get_gia; j++) {
 					// j is the global coin index, so coins appear 10 frames apart. In slot 1 the
 					// first coin appears at frame 1 + 10*10 = 101.
 					if (get_gia_time [i] == 1 + j*10) {
@@ -551,7 +552,12 @@ public partial class puzzle_main : MonoBehaviour {
 				}
 				get_gia_time [i]++;
 				// A slot is freed only once every coin in it has reached state 5.
-				if (stop_set == get_gia_box [i]) {
+				if (stop_set == gia_count) {
+					if (gia_count < get_gia_box [i]) {
+						player_g += get_gia_box [i] - gia_count;
+						gia_getcount += get_gia_box [i] - gia_count;
+						setGia_check (player_g);
+					}
 					get_gia_time [i] = 0;
 					get_gia_box [i] = 0;
 				}
