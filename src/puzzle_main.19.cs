@@ -436,7 +436,7 @@ public partial class puzzle_main : MonoBehaviour {
 					{
 						ae_set[1].GetComponent<Image>().fillAmount += 0.1f;
 					}
-					else if (chara_anime_movetime < 66)
+					else if (chara_anime_movetime >= 46 && chara_anime_movetime < 66)
 					{
 						ae_set[1].GetComponent<Image>().color -= new Color(0, 0, 0, 0.05f);
 					}
@@ -809,7 +809,7 @@ public partial class puzzle_main : MonoBehaviour {
 				}
 				if (chara_anime_movetime >= 71 && chara_anime_movetime < 81)
 				{
-					ae_set[0].GetComponent<Image>().color += new Color(0, 0, 0, 0.1f);
+					ae_set[0].GetComponent<Image>().color -= new Color(0, 0, 0, 0.1f);
 				}
 				chara_anime_movetime++;
 				if (chara_anime_movetime > 81)
