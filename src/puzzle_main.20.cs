@@ -937,6 +937,10 @@ public partial class puzzle_main : MonoBehaviour {
                         {
                             enemy_img.transform.localScale -= new Vector3(0,0.025f * 0.3f,0);
                         }
+                        else
+                        {
+                            enemy_session = 2;
+                        }
                     }
                     else if(enemy_session == 2)
                     {
