@@ -529,7 +529,7 @@ public partial class puzzle_main : MonoBehaviour
 			}
 			if(num == 72)
 			{
-				csvName  = "CSV/world/stage_move";
+				csvName  = "CSV/world/stage_add";
 			}
 			if(num == 10)
 			{
@@ -640,6 +640,11 @@ public partial class puzzle_main : MonoBehaviour
 				stage_move_data[getint] = line;
 				stage_move_count++;
 			}
+			else if(num == 71)
+			{
+				stage_move_data[getint] = line;
+				stage_move_count++;
+			}
 			else if(num == 9)
 			{
 				stage_add_pdata[getint] = line;
@@ -665,6 +670,11 @@ public partial class puzzle_main : MonoBehaviour
 				stage_panel_setting[getint] = line;
 				stage_pset_num++;
 
+			}
+			else if(num == 74)
+			{
+				stage_panel_setting[getint] = line;
+				stage_pset_num++;
 			}
 			else if(num == 12)
 			{
@@ -696,7 +706,7 @@ public partial class puzzle_main : MonoBehaviour
 			// タイムアウトを発生させる
 			yield return StartCoroutine(CheckTimeOut(www, timeoutsec));
 
-			if (www.error != null)
+			if (www.error != null || !www.isDone)
 			{
 				correspondence.SetActive(true);
 				retry_check = false;//お知らせから再送できるように
@@ -794,6 +804,7 @@ public partial class puzzle_main : MonoBehaviour
 					if(set_textdata [1] != string.Empty)
 					{
 						string[] itemlist=set_textdata[1].Split('@');
+						bool[] set_found=new bool[4];
 						for(int i=0; i<itemlist.Length;i++)
 						{
 							string[] item_textdata=itemlist[i].Split(',');
@@ -803,21 +814,23 @@ public partial class puzzle_main : MonoBehaviour
 							if(menu.item_setcheck[1]>0)
 							{
 								if(menu.item_setcheck[1] == int.Parse(item_textdata[0]))
-								{}else
-								{menu.item_setcheck[1]=0;}
+								{set_found[1]=true;}
 							}
 							if(menu.item_setcheck[2]>0)
 							{
 								if(menu.item_setcheck[2] == int.Parse(item_textdata[0]))
-								{}else
-								{menu.item_setcheck[2]=0;}
+								{set_found[2]=true;}
 							}
 							if(menu.item_setcheck[3]>0)
 							{
 								if(menu.item_setcheck[3] == int.Parse(item_textdata[0]))
-								{}else
-								{menu.item_setcheck[3]=0;}
+								{set_found[3]=true;}
 							}
+						}
+						for(int s=1;s<4;s++)
+						{
+							if(menu.item_setcheck[s]>0 && !set_found[s])
+							{menu.item_setcheck[s]=0;}
 						}
 					}
 				}

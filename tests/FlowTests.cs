@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -269,6 +271,18 @@ public class FlowTests
 			p.Run("press item_shot_set", "press item_select 1", "tap " + At(4, 4));
 			Assert.Contains(224, ToIdle(p, pm));
 			Assert.Equal(hammers - 2, menu.player_item);
+			// A server that takes the request and never answers: once the puzzle's timeout has run out the notice shows.
+			p.server.Stop();
+			TcpListener silent = new TcpListener(IPAddress.Loopback, p.port);
+			silent.Start();
+			p.Run("press item_shot_set", "press item_select 1", "tap " + At(4, 4));
+			p.Until(() => notice.activeSelf, 900);
+			Assert.True(notice.activeSelf);
+			silent.Stop();
+			p.server.Start();
+			p.Run("press url_retry");
+			Assert.Contains(224, ToIdle(p, pm));
+			Assert.Equal(hammers - 3, menu.player_item);
 		}
 	}
 
@@ -473,13 +487,14 @@ public class FlowTests
 	}
 
 	[Fact]
-	public void AnItemUsedUpIsNotPutBackInItsSlotOnRetry()
+	public void AnItemUsedUpIsNotPutBackInItsSlotOnRetryAndOneLeftStays()
 	{
 		using (Play p = new Play())
 		{
-			// Item 1 in slot 1, the server holding the last one: item.php answers item_save:1,0. A move, a give-up, retry.
-			puzzle_main pm = p.Enter(16, Seed, () => ((int[])Get(ServerPlayer(p), "Items"))[1] = 1, 1);
-			Assert.Contains("-> item_save:1,0", p.log.ToString());
+			// Item 1 in slot 1, the server holding the last one, and item 2 in slot 2: item.php answers item_save:1,0@2,…
+			// A move, a give-up, retry.
+			puzzle_main pm = p.Enter(16, Seed, () => { ((int[])Get(ServerPlayer(p), "Items"))[1] = 1; menu.item_setcheck[2] = 2; }, 1);
+			Assert.Contains("-> item_save:1,0@2,", p.log.ToString());
 			p.Run("tap 540 960");
 			ToIdle(p, pm);
 			p.Flick(pm, 2, 7, 2, 8);
@@ -490,6 +505,7 @@ public class FlowTests
 			p.Run("wait 200");
 			Assert.Equal(5, Play.Script<menu>().menu_switch_num);
 			Assert.Equal(0, menu.item_setcheck[1]);
+			Assert.Equal(2, menu.item_setcheck[2]);
 		}
 	}
 
