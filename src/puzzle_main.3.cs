@@ -219,7 +219,7 @@ public partial class puzzle_main : MonoBehaviour {
 					if( int.Parse(skills[1]) == 1){
 						copulation = 7;
 					}
-					if( int.Parse(skills[1]) == 2 || int.Parse(skills[1]) == 3 || int.Parse(skills[0]) == 7){
+					if( int.Parse(skills[1]) == 2 || int.Parse(skills[1]) == 3 || int.Parse(skills[1]) == 7){
 						copulation = 9;
 					}
 					panelToXY[1,0] = 4;
