@@ -67,7 +67,7 @@ public partial class puzzle_main : MonoBehaviour {
                 }
             }
             // Power 3 sweeps three rows: y, y+1 and y-1. Neighbours past the board edge are
-            // skipped, so their skill_arrow_target slots keep whatever they held before.
+            // skipped, and their skill_arrow_target slots are left empty.
             if(power==3)
             {
                 if(menu.player_se)
@@ -84,9 +84,17 @@ public partial class puzzle_main : MonoBehaviour {
                 {
                     skill_arrow_target[1] = x + "," + (y+1) + "," + bpanel_count[x,y+1];
                 }
+                else
+                {
+                    skill_arrow_target[1] = string.Empty;
+                }
                 if(y-1>=0)
                 {
                     skill_arrow_target[2] = x + "," + (y-1) + "," + bpanel_count[x,y-1];
+                }
+                else
+                {
+                    skill_arrow_target[2] = string.Empty;
                 }
             }
             else
@@ -214,9 +222,17 @@ public partial class puzzle_main : MonoBehaviour {
                 {
                     skill_arrow_target[1] = (x+1) + "," + y + "," + bpanel_count[x+1,y];
                 }
+                else
+                {
+                    skill_arrow_target[1] = string.Empty;
+                }
                 if(x-1>=0)
                 {
                     skill_arrow_target[2] = (x-1) + "," + y + "," + bpanel_count[x-1,y];
+                }
+                else
+                {
+                    skill_arrow_target[2] = string.Empty;
                 }
             }
             else
@@ -244,6 +260,7 @@ public partial class puzzle_main : MonoBehaviour {
                 }
                 // The column is walked with MAX_X as its length, so the board is taken to be
                 // square.
+                if(skill_arrow_target[i]!=string.Empty)
                 for(int h_count = 0;h_count<MAX_X;h_count++)
                 {
                     // The paint check here reads the current target cell, not the tapped cell as
