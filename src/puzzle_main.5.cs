@@ -789,7 +789,7 @@ public partial class puzzle_main : MonoBehaviour {
 						erosio_emaining = true;
 						GameObject obstacle_img = _instance [panelToDrawable [x, y]].transform.Find ("Image").gameObject;
 						obstacle_img.SetActive (true);
-						if (obstacle_in_panel [x, y] == 23) {
+						if (panel_num == 23) {
 							obstacle_img.GetComponent<SpriteRenderer> ().sprite = block_image1;
 						} else {
 							obstacle_img.GetComponent<SpriteRenderer> ().sprite = block_image1_3;
