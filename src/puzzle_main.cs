@@ -339,6 +339,7 @@ public partial class puzzle_main : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             skill_arrow_target[i] = String.Empty;
+            if (i == 4 && url_start[4]) { continue; }
             backup_url[i] = String.Empty;
             url_start[i] = false;
             for (int n = 0; n < 5; n++)
@@ -506,7 +507,7 @@ public partial class puzzle_main : MonoBehaviour
 
         //今日オリジナルカラーかどうかをチェック
         int knks = i_count;
-        if (i_count == 0)
+        if (i_count == 1)
         {
             i_count = 6;
             sp_image1 = sp_set_image1;

@@ -104,6 +104,24 @@ public class BoardTests
 		}
 	}
 
+	[Fact]
+	public void AStageSwitchingNoColourOnGetsAllSixPanels()
+	{
+		using (Play p = new Play())
+		{
+			// Stage 4 with field 16 switching none of the six rarity panels on: the board still deals colours 1 to 5.
+			puzzle_main pm = p.Enter(4, 1, () =>
+			{
+				string[] rows = (string[])Get(Script<menu>(), "set_stage_data"), f = rows[4].Split(',');
+				f[16] = "0@0@0@0@0@0";
+				rows[4] = string.Join(",", f);
+			});
+			int[,] ob = Ints(pm, "obstacle_panel"), c = Ints(pm, "panelToColor");
+			Assert.Equal(5, Enumerable.Range(0, N * N).Where(i => ob[i % N, i / N] == 0 && c[i % N, i / N] <= 5).Select(i => c[i % N, i / N]).Distinct().Count());
+			Assert.Same(Get(pm, "sp_set_image1"), Get(pm, "sp_image1"));
+		}
+	}
+
 	static int Score(puzzle_main pm) { return (int)(float)Get(pm, "score_count"); }
 
 	// The score digits on screen (set_score/num_1.. lowest digit first), as a number.
