@@ -1,4 +1,4 @@
-// Tests of the parts the build issue brings in: the input logger, the retry notice and the transfer encryption.
+// Tests of scripts on a scene of their own: the input logger, the retry notice and the transfer encryption.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class BuildTests
+public class SingleScriptTests
 {
 	// A scene object holding the given script, its references filled as the example's scenes fill them.
 	static T Scene<T>() where T : MonoBehaviour
