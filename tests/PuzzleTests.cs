@@ -77,7 +77,7 @@ public class PuzzleTests
 			// The same fall of new colours each run.
 			typeof(UnityEngine.Random).GetField("rng", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new System.Random(7));
 			SetStage();
-			// What the menu sets on its way out to the stage (menu.9.cs stage select, menu.7.cs case 13).
+			// What the menu sets on its way out to the stage (menu.StageMapTouch.cs stage select, menu.StageSelectTransitions.cs case 13).
 			menu.stage_select_num = 1;
 			menu.assetBundleBack = AssetBundle.LoadFromFile(Application.persistentDataPath + "/backs_001");
 			start.selectdata = 2;

@@ -106,7 +106,7 @@ public class StageTests
 			Assert.Equal(1, start.selectdata);
 		}
 	}
-	// What the puzzle does on leaving (puzzle_main.7.cs:1296-1310 on a clear, 6.cs:511-514 on a retry).
+	// What the puzzle does on leaving (puzzle_main.StageClear.cs on a clear, puzzle_main.GameOver.cs on a retry).
 	static void LeavePuzzle(Play p, bool clear)
 	{
 		start.selectdata = 1;
