@@ -2438,8 +2438,8 @@ public partial class menu : MonoBehaviour
     {
         string chara_assetbundle_id = string.Empty;
         // Pads the id to three digits to match bundle names. For example, 7 becomes "007" and 42
-        // becomes "042". An id of 0 would leave the string empty; the fallback at 321 sets 1
-        // before this point.
+        // becomes "042". An id of 0 would leave the string empty; the fallbacks in Start and
+        // player_data_set set 1 before this is called.
         if (player_chara_id >= 100) { chara_assetbundle_id = "" + player_chara_id; }
         else if (player_chara_id >= 10) { chara_assetbundle_id = "0" + player_chara_id; }
         else if (player_chara_id > 0) { chara_assetbundle_id = "00" + player_chara_id; }
