@@ -339,7 +339,7 @@ public partial class puzzle_main : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             skill_arrow_target[i] = String.Empty;
-            if (i == 4 && url_start[4]) { continue; }
+            if (url_start[i]) { continue; }//返事待ちの枠は残す
             backup_url[i] = String.Empty;
             url_start[i] = false;
             for (int n = 0; n < 5; n++)
