@@ -512,7 +512,7 @@ public partial class menu : MonoBehaviour {
 		string setps = InputField_pass.GetComponent<InputField> ().text;
 		string cc2 = EncryptRJ256 (stringkey, ivkey, setps);
 
-		string urls = "http://game.example/setup/returns/add_setup.php";
+		string urls = "https://game.example/setup/returns/add_setup.php";
 		Dictionary<string, string> wsa = new Dictionary<string, string>();
 		wsa.Add("uuid", start.gameids);
 		wsa.Add ("check_add", cc);
@@ -976,7 +976,7 @@ public partial class menu : MonoBehaviour {
 				menu_switchcount = 33;
 				moveTime = 0;
 			}
-			if (url == "http://game.example/setup/returns/add_setup.php") {
+			if (url == "https://game.example/setup/returns/add_setup.php") {
 				if (checkStr == "done") {
 					Debug.Log ("登録しました！");
 					player_data_copy = true;
@@ -1043,7 +1043,7 @@ public partial class menu : MonoBehaviour {
 			if (url == "http://game.example/setup/returns/load_main_datas.php") {
 
 				try {
-					String[] setDataDividup = checkStr.Split (',');
+					String[] setDataDividup = user_AddData_set.Split (',');
 					user_branch = int.Parse (setDataDividup [0]);
 					player_data_count = 1;
 					player_data_count_max = 0;
@@ -1066,6 +1066,7 @@ public partial class menu : MonoBehaviour {
 			// 引き継ぎ番号がUUIDの番号と合わせた物があるか確認
 			if (url == "http://game.example/datalink/returns/load_main_datas.php") {
 				if (checkStr != null && checkStr != string.Empty) {
+					user_AddData_set = checkStr;
 					checkStr = "load_main_data";
 				}
 			}
@@ -1100,7 +1101,7 @@ public partial class menu : MonoBehaviour {
 			if (url == "http://game.example/datalink/returns/load_main_datas.php") {
 
 				try {
-					String[] setDataDividup = checkStr.Split (',');
+					String[] setDataDividup = user_AddData_set.Split (',');
 					user_branch = int.Parse (setDataDividup [0]);
 					player_data_count = 1;
 					player_data_count_max = 0;
@@ -1130,14 +1131,15 @@ public partial class menu : MonoBehaviour {
 				if (checkStr == "alertAlready") {
 					Debug.Log ("拒否された");
 					connection_down = true;
+				} else {
+
+					string[] setDataDividup = checkStr.Split (',');
+					user_branch = int.Parse (setDataDividup [0]);
+					player_data_count = int.Parse (setDataDividup [1]);
+					player_data_count_max = int.Parse (setDataDividup [2]);
+
+					checkStr = checkStr.Substring (9);
 				}
-
-				string[] setDataDividup = checkStr.Split (',');
-				user_branch = int.Parse (setDataDividup [0]);
-				player_data_count = int.Parse (setDataDividup [1]);
-				player_data_count_max = int.Parse (setDataDividup [2]);
-
-				checkStr = checkStr.Substring (9);
 
 			}
 
@@ -1208,7 +1210,7 @@ public partial class menu : MonoBehaviour {
 				if (url == "http://game.example/database/returns/add_login.php") {
 					savetime_and_network = 0;
 					load_end = 1;
-				} else if (url == "http://game.example/setup/returns/add_setup.php") {
+				} else if (url == "https://game.example/setup/returns/add_setup.php") {
 					savetime_and_network = 0;
 					load_end = 11;
 				} else if (url == "http://game.example/outings/returns/upload_outingP.php") {

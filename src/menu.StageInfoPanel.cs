@@ -388,7 +388,7 @@ public partial class menu : MonoBehaviour
 					num /= 10;
 				}
 		
-				
+				keisuu = 0;
 				for (int i = 3; i > -1; i--) {
 					
 					int ki = i+1;

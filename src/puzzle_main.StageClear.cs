@@ -1084,7 +1084,7 @@ public partial class puzzle_main : MonoBehaviour {
 						get_gia [shot_gia_c].transform.localPosition = get_deedbox.transform.localPosition;
 						get_gia [shot_gia_c].transform.localScale = new Vector3 (0.2f, 0.2f, 1);
 						gia_moveTimes [shot_gia_c] = 0;
-						shot_gia += (int)(getcoin / 10);
+						shot_gia += (int)(getcoin / 10) + 1;
 						shot_gia_c+=1;
 					}
 

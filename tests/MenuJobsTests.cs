@@ -273,6 +273,7 @@ public class MenuJobsTests
 			m.InputField_pass.GetComponent<UnityEngine.UI.InputField>();	// the password field the scene holds
 			string shown = p.Run("type pass1234", "press setting_setOK", "wait 2");
 			Assert.Equal(571, m.menu_switchcount);
+			Assert.Contains("request: POST https://game.example/setup/returns/add_setup.php ", shown);
 			string posted = Uri.UnescapeDataString(Regex.Match(shown, @"add_setup\.php \S*check_pass=(\S+)").Groups[1].Value);
 			Assert.Equal("pass1234", Rj256Decrypt("REPLACE_WITH_32_CHAR_SECRET_KEY!", "REPLACE_WITH_32_CHAR_SECRET_IV!!", posted));
 			Assert.Contains("log: 登録しました！", shown);	// the server's done

@@ -34,6 +34,9 @@ public class StageTests
 			Assert.Contains("stage_plateM" + shipped + ": active text=\"STAGE" + shipped + "\"", shown);
 			Assert.Contains("stage_plateM" + (shipped + 1) + ": not found", shown);
 			Assert.Contains("num_1: active image=stage_n_1.png", shown);
+			// The number sits in the middle of its digit cell: half of sabunn/94*65, where its y is -sabunn*0.15.
+			Transform digit = EngineHost.Find("stage_select_menu/clear/stage_name/num_1").transform;
+			Assert.Equal(-digit.localPosition.y / 0.15f / 94 * 65 / 2, digit.localPosition.x, 1);
 			Assert.Contains("coming_soon: inactive", shown);
 			// The world button leaves the screen working.
 			p.Run("press world_button 1", "wait 5");
